@@ -1,0 +1,199 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using CommonAll.MyControl;
+using CommonAll.CommonFun;
+using CommonAll.DataDB;
+
+namespace Model.BaseInfo.Sup
+{
+    public class ctSup_Main : CtPanel_Data_One
+    {
+        private CtData_Txt txtName;
+        private CtData_Txt txtCreateMan;
+        private CtData_Txt txtCreateDate;
+        private CtData_Txt_Long txtMemo;
+        public CtData_Txt txtCode;
+        private System.ComponentModel.IContainer components = null;
+
+        public ctSup_Main()
+        {
+            InitializeComponent();
+        }
+
+        public override void DataLoad()
+        {
+            base.DataLoad();
+
+            //编辑的情况下，编码不能再修改
+            if (DataSource["c_Code"].ToString() != "")
+            {
+                txtCode.CtReadOnly = true;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.txtCode = new CtData_Txt();
+            this.txtName = new CtData_Txt();
+            this.txtCreateMan = new CtData_Txt();
+            this.txtCreateDate = new CtData_Txt();
+            this.txtMemo = new CtData_Txt_Long();
+            this.SuspendLayout();
+            // 
+            // txtCode
+            // 
+            this.txtCode.CtColumnCode = "c_Code";
+            this.txtCode.CtColumnName = "";
+            this.txtCode.CtEnable = true;
+            this.txtCode.CtOrderIndex = 1;
+            this.txtCode.CtReadOnly = false;
+            this.txtCode.CtText = "";
+            this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
+            this.txtCode.CtTitle = "编    码";
+            this.txtCode.CtValue = "";
+            this.txtCode.CtValueType = DataValueType.String;
+            this.txtCode.Location = new System.Drawing.Point(12, 13);
+            this.txtCode.Name = "txtCode";
+            this.txtCode.Size = new System.Drawing.Size(240, 21);
+            this.txtCode.TabIndex = 7;
+            this.txtCode.UStyle = true;
+            this.txtCode.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtCode.UStyle_1_Width = 60;
+            this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtCode.UStyleStatus = CtDataStatus.Normal;
+            this.txtCode.UStyleVersion = StyleVersion.Version3;
+            this.txtCode.UTableColumn = "c_Code";
+            this.txtCode.UTableName = "";
+            this.txtCode.UWhereFormat = " AND c_Code LIKE '%{0}%'";
+            // 
+            // txtName
+            // 
+            this.txtName.CtColumnCode = "c_Name";
+            this.txtName.CtColumnName = "";
+            this.txtName.CtEnable = true;
+            this.txtName.CtOrderIndex = 1;
+            this.txtName.CtReadOnly = false;
+            this.txtName.CtText = "";
+            this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
+            this.txtName.CtTitle = "名    称";
+            this.txtName.CtValue = "";
+            this.txtName.CtValueType = DataValueType.String;
+            this.txtName.Location = new System.Drawing.Point(12, 49);
+            this.txtName.Name = "txtName";
+            this.txtName.Size = new System.Drawing.Size(240, 21);
+            this.txtName.TabIndex = 0;
+            this.txtName.UStyle = true;
+            this.txtName.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtName.UStyle_1_Width = 60;
+            this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtName.UStyleStatus = CtDataStatus.Normal;
+            this.txtName.UStyleVersion = StyleVersion.Version3;
+            this.txtName.UTableColumn = "c_Code";
+            this.txtName.UTableName = "";
+            this.txtName.UWhereFormat = " AND c_Code LIKE '%{0}%'";
+            // 
+            // txtCreateMan
+            // 
+            this.txtCreateMan.CtColumnCode = "c_CreateMan";
+            this.txtCreateMan.CtColumnName = "";
+            this.txtCreateMan.CtEnable = true;
+            this.txtCreateMan.CtOrderIndex = 1;
+            this.txtCreateMan.CtReadOnly = true;
+            this.txtCreateMan.CtText = "";
+            this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
+            this.txtCreateMan.CtTitle = "制 单 人";
+            this.txtCreateMan.CtValue = "";
+            this.txtCreateMan.CtValueType = DataValueType.String;
+            this.txtCreateMan.Location = new System.Drawing.Point(12, 200);
+            this.txtCreateMan.Name = "txtCreateMan";
+            this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
+            this.txtCreateMan.TabIndex = 5;
+            this.txtCreateMan.UStyle = true;
+            this.txtCreateMan.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtCreateMan.UStyle_1_Width = 60;
+            this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtCreateMan.UStyleStatus = CtDataStatus.Normal;
+            this.txtCreateMan.UStyleVersion = StyleVersion.Version3;
+            this.txtCreateMan.UTableColumn = "c_Code";
+            this.txtCreateMan.UTableName = "";
+            this.txtCreateMan.UWhereFormat = " AND c_Code LIKE '%{0}%'";
+            // 
+            // txtCreateDate
+            // 
+            this.txtCreateDate.CtColumnCode = "CreateDate";
+            this.txtCreateDate.CtColumnName = "";
+            this.txtCreateDate.CtEnable = true;
+            this.txtCreateDate.CtOrderIndex = 1;
+            this.txtCreateDate.CtReadOnly = true;
+            this.txtCreateDate.CtText = "";
+            this.txtCreateDate.CtTextColor = System.Drawing.SystemColors.WindowText;
+            this.txtCreateDate.CtTitle = "制单时间";
+            this.txtCreateDate.CtValue = "";
+            this.txtCreateDate.CtValueType = DataValueType.String;
+            this.txtCreateDate.Location = new System.Drawing.Point(12, 227);
+            this.txtCreateDate.Name = "txtCreateDate";
+            this.txtCreateDate.Size = new System.Drawing.Size(240, 21);
+            this.txtCreateDate.TabIndex = 4;
+            this.txtCreateDate.UStyle = true;
+            this.txtCreateDate.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtCreateDate.UStyle_1_Width = 60;
+            this.txtCreateDate.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtCreateDate.UStyleStatus = CtDataStatus.Normal;
+            this.txtCreateDate.UStyleVersion = StyleVersion.Version3;
+            this.txtCreateDate.UTableColumn = "c_Code";
+            this.txtCreateDate.UTableName = "";
+            this.txtCreateDate.UWhereFormat = " AND c_Code LIKE '%{0}%'";
+            // 
+            // txtMemo
+            // 
+            this.txtMemo.CtColumnCode = "c_Memo";
+            this.txtMemo.CtColumnName = "";
+            this.txtMemo.CtEnable = true;
+            this.txtMemo.CtOrderIndex = 1;
+            this.txtMemo.CtReadOnly = false;
+            this.txtMemo.CtText = "";
+            this.txtMemo.CtTextColor = System.Drawing.SystemColors.WindowText;
+            this.txtMemo.CtTitle = "备    注";
+            this.txtMemo.CtValue = "";
+            this.txtMemo.CtValueType = DataValueType.String;
+            this.txtMemo.Location = new System.Drawing.Point(12, 84);
+            this.txtMemo.Name = "txtMemo";
+            this.txtMemo.Size = new System.Drawing.Size(240, 97);
+            this.txtMemo.TabIndex = 3;
+            this.txtMemo.UStyle = true;
+            this.txtMemo.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtMemo.UStyle_1_Width = 60;
+            this.txtMemo.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txtMemo.UStyleStatus = CtDataStatus.Normal;
+            this.txtMemo.UStyleVersion = StyleVersion.Version3;
+            this.txtMemo.UTableColumn = "c_Code";
+            this.txtMemo.UTableName = "";
+            this.txtMemo.UWhereFormat = " AND c_Code LIKE '%{0}%'";
+            // 
+            // ctSup_Main
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.txtMemo);
+            this.Controls.Add(this.txtCreateDate);
+            this.Controls.Add(this.txtCreateMan);
+            this.Controls.Add(this.txtName);
+            this.Controls.Add(this.txtCode);
+            this.Name = "ctCSJ_Main";
+            this.Size = new System.Drawing.Size(270, 264);
+            this.ResumeLayout(false);
+        }
+    }
+}

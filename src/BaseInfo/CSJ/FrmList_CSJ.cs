@@ -7,7 +7,6 @@ using CommonAll.DataDB;
 using CommonAll.MyControl;
 using CommonAll.CommonFun;
 using CommonAll.MyForm;
-using CommonUF.Demo.TipsEdit;
 
 namespace Model.BaseInfo.CSJ
 {
@@ -40,12 +39,12 @@ namespace Model.BaseInfo.CSJ
         {
             ButtonItem item = null;
 
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.Refresh, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.刷新, grdList);
             item.Click += new EventHandler(btnRef_Click);
 
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.Columns, grdList);
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.Grouping, grdList);
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.Filter, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.保存格式, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.过滤, grdList);
             item = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建");
             item.Click += new System.EventHandler(btnNew_Click);
             item = BizToolBar.AddButton(this.barMain, MyRes.编辑, "修改");

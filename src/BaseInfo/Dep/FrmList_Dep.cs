@@ -40,9 +40,9 @@ namespace Model.BaseInfo.Dep
             ButtonItem item = null;
             item = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新");
             item.Click += new EventHandler(btnRef_Click);
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.Config, grdList);
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.Style, grdList);
-            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.ReportView, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.保存格式, grdList);
+            item = BizToolBar.AddButton(this.barMain, ToolBarButtons.打印预览, grdList);
             item = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建");
             item.Click += new EventHandler(btnNew_Click);
             item = BizToolBar.AddButton(this.barMain, MyRes.编辑, "修改");

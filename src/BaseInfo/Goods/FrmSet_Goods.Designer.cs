@@ -34,7 +34,7 @@ namespace Model.BaseInfo.Goods
             this.ctMain.Name = "ctMain";
             this.ctMain.Size = new System.Drawing.Size(281, 288);
             this.ctMain.TabIndex = 2;
-            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.V0;
+            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmSet_Goods
             // 

@@ -47,7 +47,7 @@ namespace Model.BaseInfo.Goods
             this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCode.CtTitle = "编    码";
             this.txtCode.CtValue = "";
-            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType.StringValue;
+            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCode.Location = new System.Drawing.Point(12, 13);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new System.Drawing.Size(240, 21);
@@ -56,8 +56,8 @@ namespace Model.BaseInfo.Goods
             this.txtCode.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyle_1_Width = 60;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normail;
-            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.v3;
+            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
             this.txtCode.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -73,7 +73,7 @@ namespace Model.BaseInfo.Goods
             this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtName.CtTitle = "名    称";
             this.txtName.CtValue = "";
-            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType.StringValue;
+            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtName.Location = new System.Drawing.Point(12, 49);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(240, 21);
@@ -82,8 +82,8 @@ namespace Model.BaseInfo.Goods
             this.txtName.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtName.UStyle_1_Width = 60;
             this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normail;
-            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.v3;
+            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtName.UTableColumn = "c_Code";
             this.txtName.UTableName = "";
             this.txtName.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -99,7 +99,7 @@ namespace Model.BaseInfo.Goods
             this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateMan.CtTitle = "制 单 人";
             this.txtCreateMan.CtValue = "";
-            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType.StringValue;
+            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateMan.Location = new System.Drawing.Point(12, 233);
             this.txtCreateMan.Name = "txtCreateMan";
             this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -108,8 +108,8 @@ namespace Model.BaseInfo.Goods
             this.txtCreateMan.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normail;
-            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.v3;
+            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
             this.txtCreateMan.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -125,7 +125,7 @@ namespace Model.BaseInfo.Goods
             this.txtCreateDate.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateDate.CtTitle = "制单时间";
             this.txtCreateDate.CtValue = "";
-            this.txtCreateDate.CtValueType = CommonAll.CommonFun.DataValueType.StringValue;
+            this.txtCreateDate.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateDate.Location = new System.Drawing.Point(12, 260);
             this.txtCreateDate.Name = "txtCreateDate";
             this.txtCreateDate.Size = new System.Drawing.Size(240, 21);
@@ -134,8 +134,8 @@ namespace Model.BaseInfo.Goods
             this.txtCreateDate.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateDate.UStyle_1_Width = 60;
             this.txtCreateDate.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normail;
-            this.txtCreateDate.UStyleVersion = CommonAll.CommonFun.StyleVersion.v3;
+            this.txtCreateDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCreateDate.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateDate.UTableColumn = "c_Code";
             this.txtCreateDate.UTableName = "";
             this.txtCreateDate.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -151,7 +151,7 @@ namespace Model.BaseInfo.Goods
             this.txtMemo.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtMemo.CtTitle = "备    注";
             this.txtMemo.CtValue = "";
-            this.txtMemo.CtValueType = CommonAll.CommonFun.DataValueType.StringValue;
+            this.txtMemo.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtMemo.Location = new System.Drawing.Point(12, 117);
             this.txtMemo.Name = "txtMemo";
             this.txtMemo.Size = new System.Drawing.Size(240, 97);
@@ -160,8 +160,8 @@ namespace Model.BaseInfo.Goods
             this.txtMemo.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtMemo.UStyle_1_Width = 60;
             this.txtMemo.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtMemo.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normail;
-            this.txtMemo.UStyleVersion = CommonAll.CommonFun.StyleVersion.v3;
+            this.txtMemo.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtMemo.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtMemo.UTableColumn = "c_Code";
             this.txtMemo.UTableName = "";
             this.txtMemo.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -177,7 +177,7 @@ namespace Model.BaseInfo.Goods
             this.txtPrice.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtPrice.CtTitle = "单    价";
             this.txtPrice.CtValue = "";
-            this.txtPrice.CtValueType = CommonAll.CommonFun.DataValueType.DeceimalValue;
+            this.txtPrice.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_数字;
             this.txtPrice.Location = new System.Drawing.Point(12, 83);
             this.txtPrice.Name = "txtPrice";
             this.txtPrice.Size = new System.Drawing.Size(240, 21);
@@ -186,8 +186,8 @@ namespace Model.BaseInfo.Goods
             this.txtPrice.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtPrice.UStyle_1_Width = 60;
             this.txtPrice.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtPrice.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normail;
-            this.txtPrice.UStyleVersion = CommonAll.CommonFun.StyleVersion.v3;
+            this.txtPrice.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtPrice.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtPrice.UTableColumn = "c_Code";
             this.txtPrice.UTableName = "";
             this.txtPrice.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";

@@ -36,7 +36,7 @@ namespace Model.BaseInfo.Sup
             ButtonItem btn = null;
             btn = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新"); btn.Click += new EventHandler(btnRef_Click);
             btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.分隔符, this.grdList);
-            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.自定义, this.grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, this.grdList);
             btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.打印, this.grdList);
             btn = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建"); btn.Click += new EventHandler(this.btnNew_Click);
             btn = BizToolBar.AddButton(this.barMain, MyRes.编辑, "修改"); btn.Click += new EventHandler(this.btnUpdate_Click);

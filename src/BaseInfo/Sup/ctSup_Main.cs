@@ -63,7 +63,7 @@ namespace Model.BaseInfo.Sup
             this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCode.CtTitle = "编    码";
             this.txtCode.CtValue = "";
-            this.txtCode.CtValueType = DataValueType.String;
+            this.txtCode.CtValueType = DataValueType._数据类型_字符串;
             this.txtCode.Location = new System.Drawing.Point(12, 13);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new System.Drawing.Size(240, 21);
@@ -73,7 +73,7 @@ namespace Model.BaseInfo.Sup
             this.txtCode.UStyle_1_Width = 60;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyleStatus = CtDataStatus.Normal;
-            this.txtCode.UStyleVersion = StyleVersion.Version3;
+            this.txtCode.UStyleVersion = StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
             this.txtCode.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -89,7 +89,7 @@ namespace Model.BaseInfo.Sup
             this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtName.CtTitle = "名    称";
             this.txtName.CtValue = "";
-            this.txtName.CtValueType = DataValueType.String;
+            this.txtName.CtValueType = DataValueType._数据类型_字符串;
             this.txtName.Location = new System.Drawing.Point(12, 49);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(240, 21);
@@ -99,7 +99,7 @@ namespace Model.BaseInfo.Sup
             this.txtName.UStyle_1_Width = 60;
             this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtName.UStyleStatus = CtDataStatus.Normal;
-            this.txtName.UStyleVersion = StyleVersion.Version3;
+            this.txtName.UStyleVersion = StyleVersion.V3_常规风格;
             this.txtName.UTableColumn = "c_Code";
             this.txtName.UTableName = "";
             this.txtName.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -115,7 +115,7 @@ namespace Model.BaseInfo.Sup
             this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateMan.CtTitle = "制 单 人";
             this.txtCreateMan.CtValue = "";
-            this.txtCreateMan.CtValueType = DataValueType.String;
+            this.txtCreateMan.CtValueType = DataValueType._数据类型_字符串;
             this.txtCreateMan.Location = new System.Drawing.Point(12, 200);
             this.txtCreateMan.Name = "txtCreateMan";
             this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -125,7 +125,7 @@ namespace Model.BaseInfo.Sup
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyleStatus = CtDataStatus.Normal;
-            this.txtCreateMan.UStyleVersion = StyleVersion.Version3;
+            this.txtCreateMan.UStyleVersion = StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
             this.txtCreateMan.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -141,7 +141,7 @@ namespace Model.BaseInfo.Sup
             this.txtCreateDate.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateDate.CtTitle = "制单时间";
             this.txtCreateDate.CtValue = "";
-            this.txtCreateDate.CtValueType = DataValueType.String;
+            this.txtCreateDate.CtValueType = DataValueType._数据类型_字符串;
             this.txtCreateDate.Location = new System.Drawing.Point(12, 227);
             this.txtCreateDate.Name = "txtCreateDate";
             this.txtCreateDate.Size = new System.Drawing.Size(240, 21);
@@ -151,7 +151,7 @@ namespace Model.BaseInfo.Sup
             this.txtCreateDate.UStyle_1_Width = 60;
             this.txtCreateDate.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateDate.UStyleStatus = CtDataStatus.Normal;
-            this.txtCreateDate.UStyleVersion = StyleVersion.Version3;
+            this.txtCreateDate.UStyleVersion = StyleVersion.V3_常规风格;
             this.txtCreateDate.UTableColumn = "c_Code";
             this.txtCreateDate.UTableName = "";
             this.txtCreateDate.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -167,7 +167,7 @@ namespace Model.BaseInfo.Sup
             this.txtMemo.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtMemo.CtTitle = "备    注";
             this.txtMemo.CtValue = "";
-            this.txtMemo.CtValueType = DataValueType.String;
+            this.txtMemo.CtValueType = DataValueType._数据类型_字符串;
             this.txtMemo.Location = new System.Drawing.Point(12, 84);
             this.txtMemo.Name = "txtMemo";
             this.txtMemo.Size = new System.Drawing.Size(240, 97);
@@ -177,7 +177,7 @@ namespace Model.BaseInfo.Sup
             this.txtMemo.UStyle_1_Width = 60;
             this.txtMemo.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtMemo.UStyleStatus = CtDataStatus.Normal;
-            this.txtMemo.UStyleVersion = StyleVersion.Version3;
+            this.txtMemo.UStyleVersion = StyleVersion.V3_常规风格;
             this.txtMemo.UTableColumn = "c_Code";
             this.txtMemo.UTableName = "";
             this.txtMemo.UWhereFormat = " AND c_Code LIKE '%{0}%'";

@@ -8,10 +8,7 @@ using CommonAll.CommonFun;
 using CommonAll.MyForm;
 using CommonAll.MyControl;
 using CommonAll.UserSys;
-using CommonAll.Comm;
-using MyRes = CommonAll.LanItow.LanRS;
 using CommonAll.DataDB;
-using CommonAll.DataDB.Bill;
 using CommonFun = CommonAll.CommonFun;
 using GridTools = CommonAll.GridTools;
 
@@ -55,8 +52,8 @@ namespace Model.BaseInfo.SysUser
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.刷新, "刷新");
             btn.Click += new EventHandler(btnRefresh_Click);
 
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.BtSel, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.Word, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.查找, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.打印, grdList);
 
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.新建, "新增");
             btn.Click += new EventHandler(btnNew_Click);
@@ -286,7 +283,7 @@ namespace Model.BaseInfo.SysUser
             this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtName.CtTitle = "名    称";
             this.txtName.CtValue = "";
-            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType.StringType;
+            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtName.Location = new System.Drawing.Point(3, 3);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(190, 30);
@@ -295,7 +292,7 @@ namespace Model.BaseInfo.SysUser
             this.txtName.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtName.UStyle_1_Width = 53;
             this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.编辑二;
+            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.txtName.UTableColumn = "c_Code";
             this.txtName.UTableName = "";
             this.txtName.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";

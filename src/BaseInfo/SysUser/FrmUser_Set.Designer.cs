@@ -41,7 +41,7 @@ namespace Model.BaseInfo.SysUser {
             this.ctMain.Name = "ctMain";
             this.ctMain.Size = new System.Drawing.Size(381, 425);
             this.ctMain.TabIndex = 5;
-            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmUser_Set
             // 

@@ -60,7 +60,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtCode.UStyle_1_Width = 53;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
             this.txtCode.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -86,7 +86,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtMemo.UStyle_1_Width = 59;
             this.txtMemo.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtMemo.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtMemo.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.txtMemo.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtMemo.UTableColumn = "c_Code";
             this.txtMemo.UTableName = "";
             this.txtMemo.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -114,7 +114,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctStatus.UStyle_1_Width = 53;
             this.ctStatus.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // txtPwd
             // 
@@ -137,7 +137,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtPwd.UStyle_1_Width = 53;
             this.txtPwd.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtPwd.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtPwd.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.txtPwd.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtPwd.UTableColumn = "c_Code";
             this.txtPwd.UTableName = "";
             this.txtPwd.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -163,7 +163,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtPerName.UStyle_1_Width = 53;
             this.txtPerName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtPerName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtPerName.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.txtPerName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtPerName.UTableColumn = "c_Code";
             this.txtPerName.UTableName = "";
             this.txtPerName.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -201,7 +201,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctDep.UStyle_1_Width = 53;
             this.ctDep.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctDep.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctDep.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.ctDep.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctDep.UTableName = "V_Info_Dep";
             this.ctDep.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
             // 
@@ -238,7 +238,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctGYS.UStyle_1_Width = 53;
             this.ctGYS.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctGYS.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctGYS.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.ctGYS.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctGYS.UTableName = "V_Info_Sup";
             this.ctGYS.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
             // 
@@ -275,7 +275,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctWH.UStyle_1_Width = 53;
             this.ctWH.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctWH.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctWH.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.ctWH.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctWH.UTableName = "V_Info_WH";
             this.ctWH.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
             // 
@@ -300,7 +300,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtUF.UStyle_1_Width = 53;
             this.txtUF.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtUF.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtUF.UStyleVersion = CommonAll.CommonFun.StyleVersion.NewStyle;
+            this.txtUF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtUF.UTableColumn = "c_Code";
             this.txtUF.UTableName = "";
             this.txtUF.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";

@@ -42,9 +42,9 @@ namespace Model.BaseInfo.WH
 
             bi = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新");
             bi.Click += new EventHandler(this.btnRef_Click);
-            bi = BizToolBar.AddButton(this.barMain, ToolBarButtons.Column, grdList);
-            bi = BizToolBar.AddButton(this.barMain, ToolBarButtons.ExportExcel, grdList);
-            bi = BizToolBar.AddButton(this.barMain, ToolBarButtons.Style, grdList);
+            bi = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, grdList);
+            bi = BizToolBar.AddButton(this.barMain, ToolBarButtons.导出EXCEL, grdList);
+            bi = BizToolBar.AddButton(this.barMain, ToolBarButtons.保存格式, grdList);
             bi = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建");
             bi.Click += new EventHandler(this.btnNew_Click);
             bi = BizToolBar.AddButton(this.barMain, MyRes.编辑, "修改");

@@ -41,7 +41,7 @@ namespace Model.BaseInfo.WH {
             this.ctMain.Name = "ctMain";
             this.ctMain.Size = new System.Drawing.Size(281, 255);
             this.ctMain.TabIndex = 2;
-            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmSet_WH
             // 

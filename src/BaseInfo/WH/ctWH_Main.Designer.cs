@@ -41,7 +41,7 @@ namespace Model.BaseInfo.WH {
             this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCode.CtTitle = "编    码";
             this.txtCode.CtValue = "";
-            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType.ValueString;
+            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCode.Location = new System.Drawing.Point(12, 13);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new System.Drawing.Size(240, 21);
@@ -50,8 +50,8 @@ namespace Model.BaseInfo.WH {
             this.txtCode.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyle_1_Width = 60;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.ctInput;
-            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
             this.txtCode.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -67,7 +67,7 @@ namespace Model.BaseInfo.WH {
             this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtName.CtTitle = "名    称";
             this.txtName.CtValue = "";
-            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType.ValueString;
+            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtName.Location = new System.Drawing.Point(12, 49);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(240, 21);
@@ -76,8 +76,8 @@ namespace Model.BaseInfo.WH {
             this.txtName.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtName.UStyle_1_Width = 60;
             this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.ctInput;
-            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtName.UTableColumn = "c_Code";
             this.txtName.UTableName = "";
             this.txtName.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -93,7 +93,7 @@ namespace Model.BaseInfo.WH {
             this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateMan.CtTitle = "制 单 人";
             this.txtCreateMan.CtValue = "";
-            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType.ValueString;
+            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateMan.Location = new System.Drawing.Point(12, 200);
             this.txtCreateMan.Name = "txtCreateMan";
             this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -102,8 +102,8 @@ namespace Model.BaseInfo.WH {
             this.txtCreateMan.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.ctInput;
-            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
             this.txtCreateMan.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -119,7 +119,7 @@ namespace Model.BaseInfo.WH {
             this.txtCreateDate.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateDate.CtTitle = "制单时间";
             this.txtCreateDate.CtValue = "";
-            this.txtCreateDate.CtValueType = CommonAll.CommonFun.DataValueType.ValueString;
+            this.txtCreateDate.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateDate.Location = new System.Drawing.Point(12, 227);
             this.txtCreateDate.Name = "txtCreateDate";
             this.txtCreateDate.Size = new System.Drawing.Size(240, 21);
@@ -128,8 +128,8 @@ namespace Model.BaseInfo.WH {
             this.txtCreateDate.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateDate.UStyle_1_Width = 60;
             this.txtCreateDate.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.ctInput;
-            this.txtCreateDate.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.txtCreateDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCreateDate.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateDate.UTableColumn = "c_Code";
             this.txtCreateDate.UTableName = "";
             this.txtCreateDate.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -145,7 +145,7 @@ namespace Model.BaseInfo.WH {
             this.txtMemo.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtMemo.CtTitle = "备    注";
             this.txtMemo.CtValue = "";
-            this.txtMemo.CtValueType = CommonAll.CommonFun.DataValueType.ValueString;
+            this.txtMemo.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtMemo.Location = new System.Drawing.Point(12, 84);
             this.txtMemo.Name = "txtMemo";
             this.txtMemo.Size = new System.Drawing.Size(240, 97);
@@ -154,8 +154,8 @@ namespace Model.BaseInfo.WH {
             this.txtMemo.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtMemo.UStyle_1_Width = 60;
             this.txtMemo.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtMemo.UStyleStatus = CommonAll.MyControl.CtDataStatus.ctInput;
-            this.txtMemo.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.txtMemo.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtMemo.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtMemo.UTableColumn = "c_Code";
             this.txtMemo.UTableName = "";
             this.txtMemo.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";

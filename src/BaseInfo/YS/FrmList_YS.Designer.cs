@@ -74,7 +74,7 @@ namespace Model.BaseInfo.YS
             this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtName.CtTitle = "名    称";
             this.txtName.CtValue = "";
-            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType.AllText;
+            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtName.Location = new System.Drawing.Point(12, 13);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(240, 21);
@@ -83,8 +83,8 @@ namespace Model.BaseInfo.YS
             this.txtName.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtName.UStyle_1_Width = 60;
             this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.AllRW;
-            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtName.UTableColumn = "c_Code";
             this.txtName.UTableName = "";
             this.txtName.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";

@@ -1,17 +1,11 @@
 using System;
 using System.Data;
 using CommonAll.CommonFun;
-using CommonAll.DataDB.Bill;
 using System.Windows.Forms;
 using CommonAll.DataDB;
-using CommonAll.DataDB.ToolModel;
 using CommonAll.MyForm;
-using CommonAll.CommInterface;
 using DevComponents.DotNetBar;
 using System.Drawing;
-using CommonAll.Comm.B_DataLookup;
-using CommonAll.Comm;
-using MyRes = CommonAll.LanItow.LanRS;
 using CommonAll.MyControl;
 using CommonAll.GridTools;
 using CommonFun = CommonAll.CommonFun;
@@ -52,9 +46,9 @@ namespace Model.BaseInfo.ZYQ
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.刷新, "刷新");
             btn.Click += new System.EventHandler(this.btnRef_Click);
 
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.BtSel, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.Export, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.Word, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.查找, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.导出EXCEL, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.打印, grdList);
 
 
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.添加, "新建");
@@ -240,7 +234,7 @@ ORDER BY c_Code
             this.txtName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtName.CtTitle = "名    称";
             this.txtName.CtValue = "";
-            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType.StringType;
+            this.txtName.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtName.Location = new System.Drawing.Point(12, 13);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(240, 21);
@@ -249,8 +243,8 @@ ORDER BY c_Code
             this.txtName.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtName.UStyle_1_Width = 60;
             this.txtName.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.编辑二;
-            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.txtName.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtName.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtName.UTableColumn = "c_Code";
             this.txtName.UTableName = "";
             this.txtName.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";

@@ -5,7 +5,7 @@ namespace Model.BaseInfo.ZYQ {
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private ctZYQ_Main ctMain;
+        private Model.BaseInfo.WH.ctWH_Main ctMain;
         /// <summary> 
         /// 清理所有正在使用的资源。
         /// </summary>
@@ -24,7 +24,7 @@ namespace Model.BaseInfo.ZYQ {
         /// 使用代码编辑器修改此方法的内容。
         /// </summary>
         private void InitializeComponent() {
-            this.ctMain = new Model.BaseInfo.ZYQ.ctZYQ_Main();
+            this.ctMain = new Model.BaseInfo.WH.ctWH_Main();
             ((System.ComponentModel.ISupportInitialize)(this.barMain)).BeginInit();
             this.SuspendLayout();
             // 
@@ -41,7 +41,7 @@ namespace Model.BaseInfo.ZYQ {
             this.ctMain.Name = "ctMain";
             this.ctMain.Size = new System.Drawing.Size(281, 255);
             this.ctMain.TabIndex = 2;
-            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.VS2003;
+            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmSet_ZYQ
             // 

@@ -92,7 +92,7 @@ namespace Model.BillList.CGRK
 			this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
 			this.txtCreateMan.CtTitle = "制 单 人";
 			this.txtCreateMan.CtValue = "";
-			this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType.搜索本表字符串;
+			this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
 			this.txtCreateMan.Location = new System.Drawing.Point(329, 10);
 			this.txtCreateMan.Name = "txtCreateMan";
 			this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -101,8 +101,8 @@ namespace Model.BillList.CGRK
 			this.txtCreateMan.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
 			this.txtCreateMan.UStyle_1_Width = 60;
 			this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-			this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.StyleNoneCanEnable;
-			this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.Version3;
+			this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+			this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
 			this.txtCreateMan.UTableColumn = "c_Code";
 			this.txtCreateMan.UTableName = "";
 			this.txtCreateMan.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -140,7 +140,7 @@ namespace Model.BillList.CGRK
 			this.ctStatus.CtText = "";
 			this.ctStatus.CtTitle = "";
 			this.ctStatus.CtValue = "";
-			this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType.搜索本表字符串;
+			this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
 			this.ctStatus.IsScroll = false;
 			this.ctStatus.Location = new System.Drawing.Point(329, 37);
 			this.ctStatus.Name = "ctStatus";
@@ -148,8 +148,8 @@ namespace Model.BillList.CGRK
 			this.ctStatus.TabIndex = 12;
 			this.ctStatus.UColorTitle = System.Drawing.SystemColors.ControlText;
 			this.ctStatus.UStatusList = "";
-			this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.StyleNoneCanEnable;
-			this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.Version3;
+			this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+			this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
 			// 
 			// ctDate
 			// 
@@ -173,7 +173,7 @@ namespace Model.BillList.CGRK
 			this.ctStatus_UF.CtText = "";
 			this.ctStatus_UF.CtTitle = "";
 			this.ctStatus_UF.CtValue = "";
-			this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType.搜索本表字符串;
+			this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
 			this.ctStatus_UF.IsScroll = false;
 			this.ctStatus_UF.Location = new System.Drawing.Point(635, 37);
 			this.ctStatus_UF.Name = "ctStatus_UF";
@@ -181,8 +181,8 @@ namespace Model.BillList.CGRK
 			this.ctStatus_UF.TabIndex = 13;
 			this.ctStatus_UF.UColorTitle = System.Drawing.SystemColors.ControlText;
 			this.ctStatus_UF.UStatusList = "";
-			this.ctStatus_UF.UStyleStatus = CommonAll.MyControl.CtDataStatus.StyleNoneCanEnable;
-			this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.Version3;
+			this.ctStatus_UF.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+			this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
 			// 
 			// FrmList_CGRK
 			// 

@@ -10,7 +10,6 @@ using CommonAll.GridTools;
 using CommonAll.MyForm;
 using CommonUF.EAI;
 using DevComponents.DotNetBar;
-using Model.Basic;
 
 namespace Model.BillList.CGRK
 {
@@ -47,12 +46,12 @@ namespace Model.BillList.CGRK
             ButtonItem barI = null;
             barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, MyRes.刷新, "刷新");
             barI.Click += new EventHandler(btnRef_Click);
-            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.EditCopy, grdList);
-            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.FilterClear, grdList);
-            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.FilterSet, grdList);
-            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.FilterSelectAll, grdList);
-            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.FilterReverse, grdList);
-            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.Excel, grdList);
+            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.复制, grdList);
+            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.取消过滤, grdList);
+            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.过滤, grdList);
+            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.全选, grdList);
+            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.反选, grdList);
+            barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.导出EXCEL, grdList);
             barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, MyRes.审核, "生成用友单据");
             barI.Click += new EventHandler(btnUF_Click);
             barI = CommonAll.CommonFun.BizToolBar.AddButton(barMain, MyRes.弃审, "撤销");
@@ -84,7 +83,7 @@ namespace Model.BillList.CGRK
 
             try
             {
-                CommonUF.EAI.BizCommon.Init("http://203.0.113.10:8889/ASP/", "");
+                CommonUF.EAI.BizCommon.Init(System.Configuration.ConfigurationManager.AppSettings["EAIUrl"], "");
 
                 CommonUF.EAI.BizCommon.UXMLTemplate = MyRes.CGRK;
 

@@ -1,7 +1,7 @@
 using CommonAll.GridTools;
 using System.Data;
 using CommonAll;
-using DevComponents.DotNetBar.Controls;
+using UserSys = CommonAll.UserSys;
 using CommonAll.CommonFun;
 using CommonAll.MyControl;
 

@@ -1,4 +1,5 @@
 using CommonAll;
+using CommonFun = CommonAll.CommonFun;
 using CommonAll.CommonFun;
 using CommonAll.DataDB;
 using CommonAll.MyControl;
@@ -53,14 +54,14 @@ namespace Model.BillList.DB
             DevComponents.DotNetBar.ButtonItem btn = null;
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.刷新, "刷新");
             btn.Click += btnRef_Click;
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_SELECTALL, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_INVERSE_SELECT, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.全选, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.反选, grdList);
 
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_EXPORTTOEXCEL, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_PRINT, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_DESIGN_PRINT, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_STYLE, grdList);
-            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.GRD_CONFIG, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.导出EXCEL, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.打印, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.打印预览, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.保存格式, grdList);
+            btn = CommonFun.BizToolBar.AddButton(barMain, ToolBarButtons.列设置, grdList);
 
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.审核, "生成用友单据");
             btn.Click += btnUF_Click;
@@ -356,7 +357,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateMan.CtTitle = "制 单 人";
             this.txtCreateMan.CtValue = "";
-            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType.STRING;
+            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateMan.Location = new System.Drawing.Point(329, 10);
             this.txtCreateMan.Name = "txtCreateMan";
             this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -365,8 +366,8 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.txtCreateMan.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.ENABLE;
-            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.SOURCE;
+            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
             this.txtCreateMan.UWhereFormat = " AND c_Code LIKE \'%{0}%\'";
@@ -404,7 +405,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus.CtText = "";
             this.ctStatus.CtTitle = "";
             this.ctStatus.CtValue = "";
-            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType.STRING;
+            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus.IsScroll = false;
             this.ctStatus.Location = new System.Drawing.Point(329, 37);
             this.ctStatus.Name = "ctStatus";
@@ -412,8 +413,8 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus.TabIndex = 12;
             this.ctStatus.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus.UStatusList = "";
-            this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.ENABLE;
-            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.SOURCE;
+            this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // ctDate
             // 
@@ -437,7 +438,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus_UF.CtText = "";
             this.ctStatus_UF.CtTitle = "";
             this.ctStatus_UF.CtValue = "";
-            this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType.STRING;
+            this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus_UF.IsScroll = false;
             this.ctStatus_UF.Location = new System.Drawing.Point(635, 37);
             this.ctStatus_UF.Name = "ctStatus_UF";
@@ -445,8 +446,8 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus_UF.TabIndex = 13;
             this.ctStatus_UF.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus_UF.UStatusList = "";
-            this.ctStatus_UF.UStyleStatus = CommonAll.MyControl.CtDataStatus.ENABLE;
-            this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.SOURCE;
+            this.ctStatus_UF.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmList_DB
             // 

@@ -73,7 +73,7 @@ namespace Model.BillList.QTCK
             this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateMan.CtTitle = "制 单 人";
             this.txtCreateMan.CtValue = "";
-            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateMan.Location = new System.Drawing.Point(329, 10);
             this.txtCreateMan.Name = "txtCreateMan";
             this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -83,7 +83,7 @@ namespace Model.BillList.QTCK
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
             this.txtCreateMan.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -121,7 +121,7 @@ namespace Model.BillList.QTCK
             this.ctStatus.CtText = "";
             this.ctStatus.CtTitle = "";
             this.ctStatus.CtValue = "";
-            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus.IsScroll = false;
             this.ctStatus.Location = new System.Drawing.Point(329, 37);
             this.ctStatus.Name = "ctStatus";
@@ -130,7 +130,7 @@ namespace Model.BillList.QTCK
             this.ctStatus.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus.UStatusList = "";
             this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // ctDate
             // 
@@ -154,7 +154,7 @@ namespace Model.BillList.QTCK
             this.ctStatus_UF.CtText = "";
             this.ctStatus_UF.CtTitle = "";
             this.ctStatus_UF.CtValue = "";
-            this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus_UF.IsScroll = false;
             this.ctStatus_UF.Location = new System.Drawing.Point(635, 37);
             this.ctStatus_UF.Name = "ctStatus_UF";
@@ -163,7 +163,7 @@ namespace Model.BillList.QTCK
             this.ctStatus_UF.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus_UF.UStatusList = "";
             this.ctStatus_UF.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmList_QTCK
             // 

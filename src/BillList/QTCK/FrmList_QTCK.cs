@@ -60,9 +60,9 @@ namespace Model.BillList.QTCK
 
             btnItem = BizToolBar.AddButton(barMain, MyRes.刷新, "刷新");
             btnItem.Click += btnRef_Click;
-            btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.单据打印_列表, grdList);
-            btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.行操作_按序号, grdList);
-            btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.列操作_按序号, grdList);
+            btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.打印, grdList);
+            btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.全选, grdList);
+            btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.列设置, grdList);
             btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.保存格式, grdList);
             btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.导出EXCEL, grdList);
             btnItem = BizToolBar.AddButton(barMain, ToolBarButtons.查找, grdList);

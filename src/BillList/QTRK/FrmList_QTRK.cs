@@ -10,7 +10,6 @@ using DevComponents.DotNetBar;
 using CommonAll.DataDB;
 using Model.Common;
 using CommonAll.MyControl;
-using CommonAll.PrintTools;
 
 namespace Model.BillList.QTRK
 {
@@ -75,12 +74,12 @@ namespace Model.BillList.QTRK
             ButtonItem bt = null;
             bt = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新");
             bt.Click += new EventHandler(btnRef_Click);
-            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.FindSelect, this.grdList);
-            bt = BizToolBar.AddButton(this.barMain,ToolBarButtons.SelectAll,this.grdList);
-            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.Select, this.grdList);
-            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.Revert, this.grdList);
-            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.Export, this.grdList);
-            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.Print, this.grdList);
+            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.查找, this.grdList);
+            bt = BizToolBar.AddButton(this.barMain,ToolBarButtons.全选,this.grdList);
+            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.过滤, this.grdList);
+            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.反选, this.grdList);
+            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.导出EXCEL, this.grdList);
+            bt = BizToolBar.AddButton(this.barMain, ToolBarButtons.打印, this.grdList);
 
             bt = BizToolBar.AddButton(this.barMain, MyRes.审核, "生成用友单据");
             bt.Click += new EventHandler(btnUF_Click);
@@ -356,7 +355,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.txtCreateMan.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCreateMan.CtTitle = "制 单 人";
             this.txtCreateMan.CtValue = "";
-            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.txtCreateMan.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCreateMan.Location = new System.Drawing.Point(329, 10);
             this.txtCreateMan.Name = "txtCreateMan";
             this.txtCreateMan.Size = new System.Drawing.Size(240, 21);
@@ -366,7 +365,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
             this.txtCreateMan.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -404,7 +403,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus.CtText = "";
             this.ctStatus.CtTitle = "";
             this.ctStatus.CtValue = "";
-            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus.IsScroll = false;
             this.ctStatus.Location = new System.Drawing.Point(329, 37);
             this.ctStatus.Name = "ctStatus";
@@ -413,7 +412,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus.UStatusList = "";
             this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // ctDate
             // 
@@ -437,7 +436,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus_UF.CtText = "";
             this.ctStatus_UF.CtTitle = "";
             this.ctStatus_UF.CtValue = "";
-            this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.ctStatus_UF.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus_UF.IsScroll = false;
             this.ctStatus_UF.Location = new System.Drawing.Point(635, 37);
             this.ctStatus_UF.Name = "ctStatus_UF";
@@ -446,7 +445,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             this.ctStatus_UF.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus_UF.UStatusList = "";
             this.ctStatus_UF.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.ctStatus_UF.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmList_QTRK
             // 

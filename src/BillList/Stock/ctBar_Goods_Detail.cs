@@ -5,9 +5,7 @@ using System.ComponentModel;
 using DevComponents.DotNetBar;
 using System.Drawing;
 using System.Resources;
-using CommonOI;
 using CommonAll.MyControl;
-using DataDB;
 using CommonAll.GridTools;
 
 namespace Model.BillList.Stock

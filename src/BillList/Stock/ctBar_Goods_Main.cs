@@ -6,7 +6,6 @@ using CommonAll.MyControl;
 using CommonAll.CommonFun;
 using CommonAll.MyForm;
 
-using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using CommonAll;
 
@@ -89,7 +88,7 @@ namespace Model.BillList.Stock
             this.txtCreateDate.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateDate.UStyle_1_Width = 60;
             this.txtCreateDate.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.txtCreateDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.txtCreateDate.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateDate.UTableColumn = "c_Code";
             this.txtCreateDate.UTableName = "";
@@ -115,7 +114,7 @@ namespace Model.BillList.Stock
             this.txtCreateMan.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCreateMan.UStyle_1_Width = 60;
             this.txtCreateMan.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.txtCreateMan.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.txtCreateMan.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCreateMan.UTableColumn = "c_Code";
             this.txtCreateMan.UTableName = "";
@@ -141,7 +140,7 @@ namespace Model.BillList.Stock
             this.txtCode.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyle_1_Width = 60;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
@@ -164,7 +163,7 @@ namespace Model.BillList.Stock
             this.ctStatus.TabIndex = 20;
             this.ctStatus.UFont = new System.Drawing.Font("宋体", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctStatus.UForeColor = System.Drawing.SystemColors.ControlText;
-            this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // ctDate
@@ -188,7 +187,7 @@ namespace Model.BillList.Stock
             this.ctDate.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctDate.UStyle_1_Width = 60;
             this.ctDate.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.ctDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctDate.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctDate.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // ctGoods
@@ -223,7 +222,7 @@ namespace Model.BillList.Stock
             this.ctGoods.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctGoods.UStyle_1_Width = 53;
             this.ctGoods.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.ctGoods.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctGoods.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctGoods.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctGoods.UTableName = "V_Info_Goods";
             this.ctGoods.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
@@ -260,7 +259,7 @@ namespace Model.BillList.Stock
             this.ctYS.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctYS.UStyle_1_Width = 53;
             this.ctYS.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.ctYS.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctYS.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctYS.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctYS.UTableName = "V_Info_YS";
             this.ctYS.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
@@ -297,7 +296,7 @@ namespace Model.BillList.Stock
             this.ctCSJ.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctCSJ.UStyle_1_Width = 53;
             this.ctCSJ.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.ctCSJ.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctCSJ.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctCSJ.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctCSJ.UTableName = "V_Info_CSJ";
             this.ctCSJ.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
@@ -334,7 +333,7 @@ namespace Model.BillList.Stock
             this.ctZYQ.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctZYQ.UStyle_1_Width = 53;
             this.ctZYQ.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.ctZYQ.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctZYQ.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctZYQ.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctZYQ.UTableName = "V_Info_ZYQ";
             this.ctZYQ.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
@@ -359,7 +358,7 @@ namespace Model.BillList.Stock
             this.txtQty.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtQty.UStyle_1_Width = 60;
             this.txtQty.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtQty.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.txtQty.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.txtQty.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtQty.UTableColumn = "c_Code";
             this.txtQty.UTableName = "";
@@ -397,7 +396,7 @@ namespace Model.BillList.Stock
             this.ctSup.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ctSup.UStyle_1_Width = 53;
             this.ctSup.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.ctSup.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.ctSup.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.ctSup.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.ctSup.UTableName = "V_Info_Sup";
             this.ctSup.UWhereFormat = "AND (c_Code LIKE \'%{0}%\' OR c_Name LIKE \'%{0}%\')";
@@ -422,7 +421,7 @@ namespace Model.BillList.Stock
             this.txtSX.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtSX.UStyle_1_Width = 60;
             this.txtSX.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtSX.UStyleStatus = CommonAll.MyControl.CtDataStatus.只读;
+            this.txtSX.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
             this.txtSX.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtSX.UTableColumn = "c_Code";
             this.txtSX.UTableName = "";

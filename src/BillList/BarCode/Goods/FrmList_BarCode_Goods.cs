@@ -92,7 +92,7 @@ namespace Model.BillList.BarCode.Goods
             this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCode.CtTitle = "单据编号";
             this.txtCode.CtValue = "";
-            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCode.Location = new System.Drawing.Point(329, 10);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new System.Drawing.Size(240, 21);
@@ -102,7 +102,7 @@ namespace Model.BillList.BarCode.Goods
             this.txtCode.UStyle_1_Width = 60;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
             this.txtCode.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -118,7 +118,7 @@ namespace Model.BillList.BarCode.Goods
             this.txtGoods.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtGoods.CtTitle = "存    货";
             this.txtGoods.CtValue = "";
-            this.txtGoods.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.txtGoods.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtGoods.Location = new System.Drawing.Point(575, 10);
             this.txtGoods.Name = "txtGoods";
             this.txtGoods.Size = new System.Drawing.Size(240, 21);
@@ -128,7 +128,7 @@ namespace Model.BillList.BarCode.Goods
             this.txtGoods.UStyle_1_Width = 60;
             this.txtGoods.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtGoods.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.txtGoods.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.txtGoods.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtGoods.UTableColumn = "c_Code";
             this.txtGoods.UTableName = "";
             this.txtGoods.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -177,7 +177,7 @@ namespace Model.BillList.BarCode.Goods
             this.ctStatus.CtText = "";
             this.ctStatus.CtTitle = "";
             this.ctStatus.CtValue = "";
-            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus.IsScroll = false;
             this.ctStatus.Location = new System.Drawing.Point(329, 37);
             this.ctStatus.Name = "ctStatus";
@@ -186,7 +186,7 @@ namespace Model.BillList.BarCode.Goods
             this.ctStatus.UColorTitle = System.Drawing.Color.Black;
             this.ctStatus.UStatusList = "";
             this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
-            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3;
+            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmList_BarCode_Goods
             // 
@@ -238,12 +238,12 @@ namespace Model.BillList.BarCode.Goods
             X = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新");
             X.Click += new EventHandler(btnRef_Click);
 
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.bMsgView, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.bRowSelectAll, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.bRowUnSelect, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.bColumnsFilter, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.bExcel, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.bPrint, grdList);
+            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.显示细节, grdList);
+            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.全选, grdList);
+            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.反选, grdList);
+            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, grdList);
+            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.导出EXCEL, grdList);
+            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.打印, grdList);
 
             //新建
             X = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建");

@@ -46,7 +46,7 @@ namespace Model.BillList.BarCode.Goods
             this.ctMain.Name = "ctMain";
             this.ctMain.Size = new System.Drawing.Size(1080, 146);
             this.ctMain.TabIndex = 2;
-            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.Verstion_1;
+            this.ctMain.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // ctDetail
             // 
@@ -58,7 +58,7 @@ namespace Model.BillList.BarCode.Goods
             this.ctDetail.Name = "ctDetail";
             this.ctDetail.Size = new System.Drawing.Size(1080, 420);
             this.ctDetail.TabIndex = 3;
-            this.ctDetail.UStyleVersion = CommonAll.CommonFun.StyleVersion.Verstion_1;
+            this.ctDetail.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmSet_BarCode_Goods
             // 

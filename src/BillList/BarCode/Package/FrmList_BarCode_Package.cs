@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using DevComponents.DotNetBar;
-using CommonOI;
 using System.Collections.Generic;
-using CommonControl;
 
 namespace Model.BillList.BarCode.Package
 {
@@ -97,7 +95,7 @@ namespace Model.BillList.BarCode.Package
             this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCode.CtTitle = "单据编号";
             this.txtCode.CtValue = "";
-            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCode.Location = new System.Drawing.Point(329, 10);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new System.Drawing.Size(240, 21);
@@ -106,8 +104,8 @@ namespace Model.BillList.BarCode.Package
             this.txtCode.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtCode.UStyle_1_Width = 60;
             this.txtCode.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.UnEdit;
-            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.DefaultStyle;
+            this.txtCode.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtCode.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtCode.UTableColumn = "c_Code";
             this.txtCode.UTableName = "";
             this.txtCode.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -123,7 +121,7 @@ namespace Model.BillList.BarCode.Package
             this.txtSup.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtSup.CtTitle = "供 应 商";
             this.txtSup.CtValue = "";
-            this.txtSup.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.txtSup.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtSup.Location = new System.Drawing.Point(575, 10);
             this.txtSup.Name = "txtSup";
             this.txtSup.Size = new System.Drawing.Size(240, 21);
@@ -132,8 +130,8 @@ namespace Model.BillList.BarCode.Package
             this.txtSup.UStyle_1_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.txtSup.UStyle_1_Width = 60;
             this.txtSup.UStyle_2_Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.txtSup.UStyleStatus = CommonAll.MyControl.CtDataStatus.UnEdit;
-            this.txtSup.UStyleVersion = CommonAll.CommonFun.StyleVersion.DefaultStyle;
+            this.txtSup.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.txtSup.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             this.txtSup.UTableColumn = "c_Code";
             this.txtSup.UTableName = "";
             this.txtSup.UWhereFormat = " AND c_Code LIKE '%{0}%'";
@@ -182,7 +180,7 @@ namespace Model.BillList.BarCode.Package
             this.ctStatus.CtText = "";
             this.ctStatus.CtTitle = "";
             this.ctStatus.CtValue = "";
-            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType.String;
+            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus.IsScroll = false;
             this.ctStatus.Location = new System.Drawing.Point(329, 37);
             this.ctStatus.Name = "ctStatus";
@@ -190,8 +188,8 @@ namespace Model.BillList.BarCode.Package
             this.ctStatus.TabIndex = 12;
             this.ctStatus.UColorTitle = System.Drawing.SystemColors.ControlText;
             this.ctStatus.UStatusList = "";
-            this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.UnEdit;
-            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.DefaultStyle;
+            this.ctStatus.UStyleStatus = CommonAll.MyControl.CtDataStatus.Normal;
+            this.ctStatus.UStyleVersion = CommonAll.CommonFun.StyleVersion.V3_常规风格;
             // 
             // FrmList_BarCode_Package
             // 
@@ -245,12 +243,12 @@ namespace Model.BillList.BarCode.Package
             btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, MyRes.刷新, "刷新");
             btn.Click += new System.EventHandler(btnRef_Click);
 
-            btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.导出, grdList);
+            btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.导出EXCEL, grdList);
             btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.列宽重置, grdList);
-            btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.加在当前行, grdList);
+            btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.全选, grdList);
             btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.显示细节, grdList);
             btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.列设置, grdList);
-            btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.本地化, grdList);
+            btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, CommonAll.CommonFun.ToolBarButtons.保存格式, grdList);
 
             btn = CommonAll.CommonFun.BizToolBar.AddButton(barMain, MyRes.添加, "新建");
             btn.Click += new System.EventHandler(btnNew_Click);

@@ -1,0 +1,284 @@
+-- Tables of the warehouse barcode system, in MariaDB's dialect.
+-- Every table has ID INT AUTO_INCREMENT PRIMARY KEY (except the bill-number counter B_BillNo).
+-- Loaded by stubs/SqlServer/mariadb.sh into a utf8mb4 database with a case-insensitive collation.
+
+SET NAMES utf8mb4 COLLATE utf8mb4_general_ci;
+
+-- ---------------------------------------------------------------- base information
+CREATE TABLE B_Info_WH (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_WH_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE B_Info_Dep (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_Dep_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE B_Info_YS (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_YS_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE B_Info_CSJ (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_CSJ_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE B_Info_ZYQ (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_ZYQ_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE B_Info_Sup (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_Sup_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE B_Info_Goods (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(200) NULL DEFAULT '',
+    i_Price DECIMAL(18,4) NULL DEFAULT 0,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_Info_Goods_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- ---------------------------------------------------------------- in/out bills (main + barcode lines)
+CREATE TABLE T_QTRK_Main (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_CodeUF VARCHAR(50) NULL DEFAULT NULL,
+    d_Date DATETIME NULL DEFAULT NULL,
+    BillStatus VARCHAR(20) NOT NULL DEFAULT '新建',
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    c_WHCode VARCHAR(50) NULL DEFAULT NULL,
+    c_WHName VARCHAR(200) NULL DEFAULT NULL,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    UNIQUE KEY UK_T_QTRK_Main_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_QTRK_Detail (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_PCode VARCHAR(50) NULL DEFAULT NULL,
+    c_BarCode VARCHAR(100) NULL DEFAULT NULL,
+    c_GoodsCode VARCHAR(50) NULL DEFAULT '',
+    c_GoodsName VARCHAR(200) NULL DEFAULT NULL,
+    i_Qty INT NULL DEFAULT NULL,
+    KEY IX_T_QTRK_Detail_PCode (c_PCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_QTCK_Main (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_CodeUF VARCHAR(50) NULL DEFAULT NULL,
+    d_Date DATETIME NULL DEFAULT NULL,
+    BillStatus VARCHAR(20) NOT NULL DEFAULT '新建',
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    c_WHCode VARCHAR(50) NULL DEFAULT NULL,
+    c_WHName VARCHAR(200) NULL DEFAULT NULL,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    UNIQUE KEY UK_T_QTCK_Main_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_QTCK_Detail (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_PCode VARCHAR(50) NULL DEFAULT NULL,
+    c_BarCode VARCHAR(100) NULL DEFAULT NULL,
+    c_GoodsCode VARCHAR(50) NULL DEFAULT '',
+    c_GoodsName VARCHAR(200) NULL DEFAULT NULL,
+    i_Qty INT NULL DEFAULT NULL,
+    KEY IX_T_QTCK_Detail_PCode (c_PCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_DB_Main (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_CodeUF VARCHAR(50) NULL DEFAULT NULL,
+    d_Date DATETIME NULL DEFAULT NULL,
+    BillStatus VARCHAR(20) NOT NULL DEFAULT '新建',
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    c_WHCode VARCHAR(50) NULL DEFAULT NULL,
+    c_WHName VARCHAR(200) NULL DEFAULT NULL,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    UNIQUE KEY UK_T_DB_Main_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_DB_Detail (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_PCode VARCHAR(50) NULL DEFAULT NULL,
+    c_BarCode VARCHAR(100) NULL DEFAULT NULL,
+    c_GoodsCode VARCHAR(50) NULL DEFAULT '',
+    c_GoodsName VARCHAR(200) NULL DEFAULT NULL,
+    i_Qty INT NULL DEFAULT NULL,
+    KEY IX_T_DB_Detail_PCode (c_PCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_CGRK_Main (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_CodeUF VARCHAR(50) NULL DEFAULT NULL,
+    d_Date DATETIME NULL DEFAULT NULL,
+    BillStatus VARCHAR(20) NOT NULL DEFAULT '新建',
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    c_WHCode VARCHAR(50) NULL DEFAULT NULL,
+    c_WHName VARCHAR(200) NULL DEFAULT NULL,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    UNIQUE KEY UK_T_CGRK_Main_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_CGRK_Detail (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_PCode VARCHAR(50) NULL DEFAULT NULL,
+    c_BarCode VARCHAR(100) NULL DEFAULT NULL,
+    c_GoodsCode VARCHAR(50) NULL DEFAULT '',
+    c_GoodsName VARCHAR(200) NULL DEFAULT NULL,
+    i_Qty INT NULL DEFAULT NULL,
+    KEY IX_T_CGRK_Detail_PCode (c_PCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- ---------------------------------------------------------------- barcode-label bills
+CREATE TABLE T_BarCode_Goods_Main (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    d_Date DATETIME NULL DEFAULT NULL,
+    BillStatus VARCHAR(20) NOT NULL DEFAULT '新建',
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    c_SupCode VARCHAR(50) NULL DEFAULT NULL,
+    c_SupName VARCHAR(200) NULL DEFAULT NULL,
+    c_GoodsCode VARCHAR(50) NULL DEFAULT '',
+    c_GoodsName VARCHAR(200) NULL DEFAULT NULL,
+    c_YSCode VARCHAR(50) NULL DEFAULT NULL,
+    c_YS VARCHAR(200) NULL DEFAULT NULL,
+    c_CSJCode VARCHAR(50) NULL DEFAULT NULL,
+    c_CSJ VARCHAR(200) NULL DEFAULT NULL,
+    c_ZYQCode VARCHAR(50) NULL DEFAULT NULL,
+    c_ZYQ VARCHAR(200) NULL DEFAULT NULL,
+    c_SX VARCHAR(200) NULL DEFAULT NULL,
+    i_Qty INT NULL DEFAULT 0,
+    IsPrint INT NOT NULL DEFAULT 0,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    UNIQUE KEY UK_T_BarCode_Goods_Main_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_BarCode_Goods_Detail (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_PCode VARCHAR(50) NULL DEFAULT NULL,
+    c_BarCode_Goods VARCHAR(100) NULL DEFAULT NULL,
+    IsPrint INT NOT NULL DEFAULT 0,
+    KEY IX_T_BarCode_Goods_Detail_PCode (c_PCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- c_Memo holds the package description (包装说明) printed on the label.
+CREATE TABLE T_BarCode_Package_Main (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    d_Date DATETIME NULL DEFAULT NULL,
+    BillStatus VARCHAR(20) NOT NULL DEFAULT '新建',
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    c_SupCode VARCHAR(50) NULL DEFAULT NULL,
+    c_SupName VARCHAR(200) NULL DEFAULT NULL,
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    i_Qty INT NULL DEFAULT 0,
+    IsPrint INT NOT NULL DEFAULT 0,
+    UNIQUE KEY UK_T_BarCode_Package_Main_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE T_BarCode_Package_Detail (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_PCode VARCHAR(50) NULL DEFAULT NULL,
+    c_BarCode_Package VARCHAR(100) NULL DEFAULT NULL,
+    IsPrint INT NOT NULL DEFAULT 0,
+    KEY IX_T_BarCode_Package_Detail_PCode (c_PCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- ---------------------------------------------------------------- framework: users, menus, rights, numbering
+-- c_Pwd holds the reversible encoding of the password (BizEncoder.SetCode); c_Status is 正常 or 停用.
+CREATE TABLE B_SysUser (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(100) NULL DEFAULT '',
+    c_Pwd VARCHAR(200) NULL DEFAULT '',
+    c_Status VARCHAR(20) NULL DEFAULT '正常',
+    c_Memo VARCHAR(500) NULL DEFAULT NULL,
+    c_DepCode VARCHAR(50) NULL DEFAULT NULL,
+    c_DepName VARCHAR(200) NULL DEFAULT NULL,
+    c_SupCode VARCHAR(50) NULL DEFAULT NULL,
+    c_SupName VARCHAR(200) NULL DEFAULT NULL,
+    c_WHCode VARCHAR(50) NULL DEFAULT NULL,
+    c_WHName VARCHAR(200) NULL DEFAULT NULL,
+    c_UFName VARCHAR(100) NULL DEFAULT NULL,
+    c_CreateMan VARCHAR(50) NULL DEFAULT NULL,
+    CreateDate DATETIME NULL DEFAULT NULL,
+    UNIQUE KEY UK_B_SysUser_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- One row per menu function: c_Name is the menu text, c_Form the full class name of the form it opens.
+CREATE TABLE B_SysMenu (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_Code VARCHAR(50) NOT NULL,
+    c_Name VARCHAR(100) NULL DEFAULT '',
+    c_Form VARCHAR(200) NULL DEFAULT '',
+    i_Order INT NULL DEFAULT 0,
+    UNIQUE KEY UK_B_SysMenu_Code (c_Code)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- Function rights: c_RightCode is a B_SysMenu.c_Code the user may open.
+CREATE TABLE B_SysRight (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_UserCode VARCHAR(50) NOT NULL,
+    c_RightCode VARCHAR(50) NOT NULL,
+    KEY IX_B_SysRight_User (c_UserCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- Scope rights: the warehouses in a user's scope.
+CREATE TABLE B_SysRightItem (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    c_UserCode VARCHAR(50) NOT NULL,
+    c_WHCode VARCHAR(50) NOT NULL,
+    KEY IX_B_SysRightItem_User (c_UserCode)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+-- Last number handed out per numbering type (BizBillNo.GetNumString_ByType).
+CREATE TABLE B_BillNo (
+    c_Type VARCHAR(50) NOT NULL PRIMARY KEY,
+    i_No INT NOT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;

@@ -66,6 +66,7 @@ namespace Model
         {
             Text = "条码管理 - " + UserInfo.UserName;
             IsMdiContainer = true;
+            Size = new Size(1260, 880);
             WindowState = FormWindowState.Maximized;
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(mnuFun);

@@ -30,7 +30,8 @@ namespace CommonAll.DataDB
         /// </summary>
         private static DbCommand Command(DbConnection cn, string sql, IEnumerable<object> args)
         {
-            DbCommand cmd = cn.CreateCommand();
+            DbCommand cmd = Factory.CreateCommand();
+            cmd.Connection = cn;
             cmd.CommandText = sql;
             int i = 0;
             foreach (object a in args)

@@ -37,6 +37,11 @@ namespace CommonAll.GridTools
                 dt.AcceptChanges();
             }
             DataGridViewColumn col = grid.Columns[ColumnSelect];
+            if (col == null)
+            {
+                col = new DataGridViewCheckBoxColumn { Name = ColumnSelect, DataPropertyName = ColumnSelect };
+                grid.Columns.Add(col);
+            }
             col.Visible = true;
             col.ReadOnly = false;
             col.HeaderText = "选择";

@@ -104,8 +104,7 @@ namespace Tests
 
         public static T Find<T>(Control parent, string name = null) where T : Control
         {
-            return parent.Controls.Find(name ?? "", true).OfType<T>().FirstOrDefault()
-                ?? All(parent).OfType<T>().First(c => name == null || c.Name == name);
+            return All(parent).OfType<T>().First(c => name == null || c.Name == name);
         }
 
         private static IEnumerable<Control> All(Control parent)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,7 +40,14 @@ namespace Tests
                 Assert.True(CommonAll.UserSys.UserInfo.Login("admin", "admin", ref msg));
                 using (FrmMain main = new FrmMain())
                 {
-                    Assert.Equal(14, main.mnuFun.DropDownItems.Count);
+                    main.Show();
+                    foreach (ToolStripItem item in main.mnuFun.DropDownItems)
+                    {
+                        int children = main.MdiChildren.Length;
+                        List<string> dialogs = Ui.Dialogs(() => item.PerformClick());
+                        Assert.True(main.MdiChildren.Length == children + 1 || dialogs.SequenceEqual(new[] { "[存货档案]" }), item.Text);
+                    }
+                    Assert.Equal(13, main.MdiChildren.Length);
                 }
             });
         }

@@ -97,7 +97,7 @@ SELECT * FROM T_BarCode_Goods_Detail WHERE c_PCode = '{0}'
                 }
                 if(this.ctMain.ctSup.CtValue.ToString()=="")
                 {
-                    System.Windows.Forms.MessageBox.Show("请选择存货!");
+                    System.Windows.Forms.MessageBox.Show("请选择供应商!");
                     return;
                 }
 

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using CommonAll.CommonFun;
 using CommonAll.MyControl;
@@ -84,6 +85,8 @@ namespace CommonAll.MyForm
             BizToolBar.AddButton(bar, null, "新增").Click += (s, e) =>
             {
                 BillNo = "";
+                // 面板加载只会锁住编码（txtCode），新单要先解开
+                foreach (CtData ct in CtData.Controls.Find("txtCode", true).OfType<CtData>()) ct.CtReadOnly = false;
                 DataLoad();
             };
         }

@@ -14,15 +14,19 @@ namespace Model.BaseInfo.CSJ
 
         public FrmSet_CSJ()
         {
+            this.SuspendLayout();
             this.ctMain = new Model.BaseInfo.WH.ctWH_Main { Dock = DockStyle.Fill, Name = "ctMain" };
             this.Controls.Add(this.ctMain);
             this.Controls.SetChildIndex(this.ctMain, 0);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(281, 280);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "出水距档案";
             UIsShowDialog = true;
             UTableName = "B_Info_CSJ";
             CtData = this.ctMain;
+            this.ResumeLayout(false);
         }
 
         public override void InitButton(Bar bar)

@@ -36,12 +36,10 @@ namespace CommonAll.GridTools
                 foreach (DataRow dr in dt.Rows) dr[ColumnSelect] = false;
                 dt.AcceptChanges();
             }
-            DataGridViewColumn col = grid.Columns[ColumnSelect];
-            if (col == null)
-            {
-                col = new DataGridViewCheckBoxColumn { Name = ColumnSelect, DataPropertyName = ColumnSelect };
-                grid.Columns.Add(col);
-            }
+            // A column left from an earlier binding stays bound to nothing: the column is made anew.
+            if (grid.Columns.Contains(ColumnSelect)) grid.Columns.Remove(ColumnSelect);
+            DataGridViewColumn col = new DataGridViewCheckBoxColumn { Name = ColumnSelect, DataPropertyName = ColumnSelect };
+            grid.Columns.Add(col);
             col.Visible = true;
             col.ReadOnly = false;
             col.HeaderText = "选择";

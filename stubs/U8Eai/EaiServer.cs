@@ -16,11 +16,12 @@ namespace Stubs.U8Eai
     /// </summary>
     public class EaiServer
     {
-        public const string DefaultPrefix = "http://127.0.0.1:8889/ASP/";
-
         private HttpListener m_Listener;
         private Thread m_Thread;
         private int m_Counter;
+
+        /// <summary>The text of the last document posted.</summary>
+        public string LastDocument { get; private set; }
 
         /// <summary>Number of documents accepted so far.</summary>
         public int AcceptedCount
@@ -32,7 +33,7 @@ namespace Stubs.U8Eai
         public void Start(string prefix)
         {
             m_Listener = new HttpListener();
-            m_Listener.Prefixes.Add(string.IsNullOrEmpty(prefix) ? DefaultPrefix : prefix);
+            m_Listener.Prefixes.Add(prefix);
             m_Listener.Start();
             m_Thread = new Thread(Serve);
             m_Thread.IsBackground = true;
@@ -91,6 +92,7 @@ namespace Stubs.U8Eai
                 body = buffer.ToArray();
             }
 
+            LastDocument = new UTF8Encoding(false).GetString(body);
             string reply = Answer(body);
             byte[] bytes = new UTF8Encoding(false).GetBytes(reply);
             response.ContentType = "text/xml; charset=utf-8";

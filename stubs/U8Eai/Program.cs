@@ -1,6 +1,7 @@
 // Stand-in for the ERP's EAI interface, which can't be had here.
-// Usage: mono U8Eai.exe [prefix]   (default http://127.0.0.1:8889/ASP/)
+// Usage: mono U8Eai.exe URL|FILE.config   (the URL, or the App.config whose appSettings EAIUrl names it)
 using System;
+using System.Configuration;
 using System.Threading;
 
 namespace Stubs.U8Eai
@@ -9,7 +10,17 @@ namespace Stubs.U8Eai
     {
         public static int Main(string[] args)
         {
-            string prefix = args.Length > 0 ? args[0] : EaiServer.DefaultPrefix;
+            if (args.Length == 0)
+            {
+                Console.Error.WriteLine("Usage: U8Eai.exe URL|FILE.config");
+                return 1;
+            }
+            string prefix = args[0];
+            if (prefix.EndsWith(".config", StringComparison.OrdinalIgnoreCase))
+            {
+                ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = prefix };
+                prefix = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings["EAIUrl"].Value;
+            }
             EaiServer server = new EaiServer();
             server.Start(prefix);
             Console.WriteLine("U8Eai listening on " + prefix);

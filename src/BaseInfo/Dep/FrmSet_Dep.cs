@@ -1,58 +1,16 @@
-using System;
-using System.Windows.Forms;
-using CommonAll.CommonFun;
-using DevComponents.DotNetBar;
-
 namespace Model.BaseInfo.Dep
 {
     /// <summary>
     /// 部门档案
     /// </summary>
-    public class FrmSet_Dep : CommonAll.MyForm.FrmV1_Bill_Table1
+    public class FrmSet_Dep : FrmSet_Info
     {
-        private Model.BaseInfo.WH.ctWH_Main ctMain;
-
-        public FrmSet_Dep()
+        public FrmSet_Dep() : this(new Model.BaseInfo.WH.ctWH_Main())
         {
-            this.SuspendLayout();
-            this.ctMain = new Model.BaseInfo.WH.ctWH_Main { Dock = DockStyle.Fill, Name = "ctMain" };
-            this.Controls.Add(this.ctMain);
-            this.Controls.SetChildIndex(this.ctMain, 0);
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(281, 280);
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "部门档案";
-            UIsShowDialog = true;
-            UTableName = "B_Info_Dep";
-            CtData = this.ctMain;
-            this.ResumeLayout(false);
         }
 
-        public override void InitButton(Bar bar)
+        private FrmSet_Dep(Model.BaseInfo.WH.ctWH_Main ctMain) : base("B_Info_Dep", "部门档案", ctMain, ctMain.txtCode)
         {
-            BizToolBar.AddButton(bar, MyRes.刷新, "刷新").Click += (s, e) => DataLoad();
-            BizToolBar.AddButton(bar, MyRes.添加, "新增").Click += (s, e) =>
-            {
-                BillNo = string.Empty;
-                ctMain.txtCode.CtReadOnly = false;
-                DataLoad();
-            };
-            BizToolBar.AddButton(bar, MyRes.保存, "保存").Click += (s, e) =>
-            {
-                if (ctMain.txtCode.CtValue.ToString() == "")
-                {
-                    MessageBox.Show("编号未填写!");
-                    return;
-                }
-                if (BillNo == "")
-                {
-                    BillNo = ctMain.txtCode.CtValue.ToString();
-                    DataSource.Tables[0].Rows[0]["c_Code"] = BillNo;
-                }
-                DataSave();
-            };
-            BizToolBar.AddButton(bar, MyRes.退出, "退出").Click += (s, e) => this.Close();
         }
     }
 }

@@ -1,58 +1,16 @@
-using System;
-using System.Windows.Forms;
-using CommonAll.CommonFun;
-using DevComponents.DotNetBar;
-
 namespace Model.BaseInfo.Sup
 {
     /// <summary>
     /// 供应商档案
     /// </summary>
-    public class FrmSet_Sup : CommonAll.MyForm.FrmV1_Bill_Table1
+    public class FrmSet_Sup : FrmSet_Info
     {
-        private ctSup_Main ctMain;
-
-        public FrmSet_Sup()
+        public FrmSet_Sup() : this(new ctSup_Main())
         {
-            this.SuspendLayout();
-            this.ctMain = new ctSup_Main { Dock = DockStyle.Fill, Name = "ctMain" };
-            this.Controls.Add(this.ctMain);
-            this.Controls.SetChildIndex(this.ctMain, 0);
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(281, 280);
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "供应商档案";
-            UIsShowDialog = true;
-            UTableName = "B_Info_Sup";
-            CtData = this.ctMain;
-            this.ResumeLayout(false);
         }
 
-        public override void InitButton(Bar bar)
+        private FrmSet_Sup(ctSup_Main ctMain) : base("B_Info_Sup", "供应商档案", ctMain, ctMain.txtCode)
         {
-            BizToolBar.AddButton(bar, MyRes.刷新, "刷新").Click += (s, e) => DataLoad();
-            BizToolBar.AddButton(bar, MyRes.添加, "新增").Click += (s, e) =>
-            {
-                BillNo = string.Empty;
-                ctMain.txtCode.CtReadOnly = false;
-                DataLoad();
-            };
-            BizToolBar.AddButton(bar, MyRes.保存, "保存").Click += (s, e) =>
-            {
-                if (ctMain.txtCode.CtValue.ToString() == "")
-                {
-                    MessageBox.Show("编号未填写!");
-                    return;
-                }
-                if (BillNo == "")
-                {
-                    BillNo = ctMain.txtCode.CtValue.ToString();
-                    DataSource.Tables[0].Rows[0]["c_Code"] = BillNo;
-                }
-                DataSave();
-            };
-            BizToolBar.AddButton(bar, MyRes.退出, "退出").Click += (s, e) => this.Close();
         }
     }
 }

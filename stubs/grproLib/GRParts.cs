@@ -69,11 +69,6 @@ namespace grproLib
 
         public List<Dictionary<string, string>> Posted { get; } = new List<Dictionary<string, string>>();
 
-        public int RecordCount
-        {
-            get { return Posted.Count; }
-        }
-
         /// <summary>The record being filled; only between Append and Post.</summary>
         public Dictionary<string, string> CurrentRecord
         {

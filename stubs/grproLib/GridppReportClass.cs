@@ -10,8 +10,8 @@ namespace grproLib
     /// <summary>
     /// The report. Template format (plain text, one declaration per line):
     /// "Parameter=Name" declares a parameter, "Field=Name" a field of the detail grid
-    /// (a template with at least one field has a detail grid), "Title=text" a title;
-    /// other lines are ignored.
+    /// (a template with at least one field has a detail grid); other lines (such as "Title=text")
+    /// are ignored.
     /// Output goes to the file named by environment variable GRPRO_PRINT_LOG (appended, UTF-8),
     /// else to stdout.
     /// </summary>
@@ -26,9 +26,6 @@ namespace grproLib
         public event _IGridppReportEvents_InitializeEventHandler Initialize;
         public event _IGridppReportEvents_FetchRecordEventHandler FetchRecord;
 
-        /// <summary>The template's title, "" when it has none.</summary>
-        public string Title { get; private set; } = "";
-
         public IGRDetailGrid DetailGrid
         {
             get { return m_DetailGrid; }
@@ -39,7 +36,6 @@ namespace grproLib
             m_Parameters.Clear();
             m_Fields.Clear();
             m_DetailGrid = null;
-            Title = "";
 
             GRRecordset recordset = new GRRecordset();
             foreach (string raw in (template ?? "").Split('\n'))
@@ -59,10 +55,6 @@ namespace grproLib
                 else if (key == "Field" && value.Length > 0 && FindField(value) == null)
                 {
                     m_Fields.Add(new GRField(value, recordset));
-                }
-                else if (key == "Title")
-                {
-                    Title = value;
                 }
             }
             if (m_Fields.Count > 0)

@@ -11,8 +11,7 @@ namespace grproLib
     /// <summary>How PrintEx produces its output; this stand-in treats every style alike.</summary>
     public enum GRPrintGenerateStyle
     {
-        grQuickPrint = 1,
-        grPrintPreview = 2
+        grQuickPrint = 1
     }
 
     /// <summary>A report: template, parameters, detail grid and printing.</summary>
@@ -67,7 +66,5 @@ namespace grproLib
         /// <summary>Keeps the current record.</summary>
         void Post();
 
-        /// <summary>Number of posted records.</summary>
-        int RecordCount { get; }
     }
 }

@@ -27,13 +27,20 @@ namespace CommonUF.EAI
         /// <summary>
         /// Builds the document from UXMLTemplate, posts it and reads the reply. On success message is
         /// the reply's attribute named by key (the new voucher number); on refusal message is the
-        /// reason, which is also shown to the user. Network errors are thrown.
+        /// reason, which is also shown to the user. A first table with a dsc column is refused by the
+        /// data itself: dsc is the reason and nothing is posted. Network errors are thrown.
         /// </summary>
         public static bool Incept_Add(string billType, DataSet ds, string key, ref string message)
         {
             if (string.IsNullOrEmpty(m_Url))
             {
                 throw new InvalidOperationException("CommonUF.EAI.BizCommon.Init has not set the EAI URL.");
+            }
+            if (ds.Tables[0].Columns.Contains("dsc") && ds.Tables[0].Rows.Count > 0)
+            {
+                message = Format(ds.Tables[0].Rows[0]["dsc"]);
+                CommonAll.CommonFun.BizMessage.ShowErrorMessage(billType + ": " + message);
+                return false;
             }
             XmlDocument doc = BuildDocument(ds);
             string reply = Post(m_Url, doc);

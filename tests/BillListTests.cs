@@ -152,6 +152,8 @@ namespace Tests
         {
             Bill("CGRK", "bu-ok", "2033-05-01 09:00", "bu甲", "新建", null, "", "G2", "G1", "G2");
             Bill("CGRK", "bu-nogoods", "2033-05-01 10:00", "bu甲", "新建", null, "");
+            Bill("CGRK", "bu-void", "2033-05-01 08:00", "bu甲", "作废", null, "G3");
+            string sent = null;
             Stubs.U8Eai.EaiServer eai = new Stubs.U8Eai.EaiServer();
             eai.Start(ConfigurationManager.AppSettings["EAIUrl"]);
             try
@@ -170,12 +172,22 @@ namespace Tests
                         Tick(f, "ctStatus_UF", "已生成");
                         Ui.Click(f, "刷新");
                         Assert.Equal(new[] { "0000000001" }, Rows(f, "c_CodeUF").Distinct());
+                        sent = eai.LastDocument;
+
+                        // Sent or voided receipts are refused with the reason; the others are still sent.
+                        Tick(f, "ctStatus", "新建", "作废");
+                        Tick(f, "ctStatus_UF", "未生成", "已生成");
+                        Ui.Click(f, "刷新");
+                        Ui.Click(f, "全选");
+                        Assert.Equal(new[] { "CGRK: 单据缺少表体行", "CGRK: 单据bu-ok已生成用友单据0000000001,不能重复生成!", "CGRK: 单据bu-void状态不是新建,不能生成!" },
+                            Ui.Dialogs(() => Ui.Click(f, "生成用友单据")));
+                        Assert.Equal(new[] { "", "0000000001" }, Rows(f, "c_CodeUF").Distinct());
                     }
                     finally { f.Close(); }
                 });
                 Assert.Equal(1, eai.AcceptedCount);
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(eai.LastDocument);
+                doc.LoadXml(sent);
                 XmlNode bill = doc.SelectSingleNode("ufinterface/storein");
                 Assert.Equal("bu-ok", bill.Attributes["code"].Value);
                 Assert.Equal("bu-ok 2033-05-01 WH1 一号库 bu甲", string.Join(" ", bill.SelectSingleNode("header").ChildNodes.Cast<XmlNode>().Select(n => n.InnerText)).Trim());

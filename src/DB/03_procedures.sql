@@ -226,9 +226,17 @@ END$$
 -- Each set is empty when the bill does not exist.
 CREATE PROCEDURE PUF_CGRK_GetData(IN p_Code VARCHAR(50))
 BEGIN
-    SELECT A.c_Code AS code
-    FROM T_CGRK_Main AS A
-    WHERE A.c_Code = p_Code;
+    -- A receipt with a voucher or not 新建 is not sent again: its first set carries the reason as dsc.
+    IF EXISTS (SELECT 1 FROM T_CGRK_Main WHERE c_Code = p_Code AND (IFNULL(c_CodeUF, '') <> '' OR BillStatus <> '新建')) THEN
+        SELECT c_Code AS code
+              ,IF(IFNULL(c_CodeUF, '') <> '', CONCAT('单据', c_Code, '已生成用友单据', c_CodeUF, ',不能重复生成!'), CONCAT('单据', c_Code, '状态不是新建,不能生成!')) AS dsc
+        FROM T_CGRK_Main
+        WHERE c_Code = p_Code;
+    ELSE
+        SELECT A.c_Code AS code
+        FROM T_CGRK_Main AS A
+        WHERE A.c_Code = p_Code;
+    END IF;
 
     SELECT A.c_Code AS code
           ,DATE_FORMAT(A.d_Date, '%Y-%m-%d') AS date

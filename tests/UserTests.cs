@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -191,12 +192,15 @@ namespace Tests
                         Ui.Dialogs(() => Ui.Click(f, "范围权限"), dlg => { Assert.Equal(new[] { "UR-W2" }, Ticked(dlg)); dlg.Close(); });
 
                         Select(f, "ur-2");
-                        Assert.Equal(new[] { "[选择复制权限的用户]", "权限复制成功!" }, Ui.Dialogs(() => Ui.Click(f, "权限复制"), dlg =>
+                        Func<string, List<string>> copyFrom = code => Ui.Dialogs(() => Ui.Click(f, "权限复制"), dlg =>
                         {
                             DataGridView grid = Ui.Find<DataGridView>(dlg, "grdList");
-                            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => "ur-1".Equals(r.Cells["c_Code"].Value)).Cells["c_Code"];
+                            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => code.Equals(r.Cells["c_Code"].Value)).Cells["c_Code"];
                             Ui.Find<Button>(dlg, "btnOK").PerformClick();
-                        }));
+                        });
+                        Assert.Equal(new[] { "[选择复制权限的用户]", "权限复制成功!" }, copyFrom("ur-1"));
+                        // Copying from the user itself keeps its rights.
+                        Assert.Equal(new[] { "[选择复制权限的用户]" }, copyFrom("ur-2"));
                         Ui.Dialogs(() => Ui.Click(f, "功能权限"), dlg => { Assert.Equal(new[] { "Dep", "YS", "SysUser" }, Ticked(dlg)); dlg.Close(); });
                         Ui.Dialogs(() => Ui.Click(f, "范围权限"), dlg => { Assert.Equal(new[] { "UR-W2" }, Ticked(dlg)); dlg.Close(); });
                     }

@@ -74,6 +74,7 @@ namespace CommonAll.UserSys
             {
                 if (f.ShowDialog() != DialogResult.OK || f.SelectRow == null) return;
                 string from = BizDataConvert.ToString(f.SelectRow["c_Code"]);
+                if (from == user) return;
                 DataDB.BizCommon.SQLSearchNo(string.Format(@"
 DELETE FROM {0} WHERE c_UserCode = @p0;
 INSERT INTO {0} (c_UserCode, c_RightCode) SELECT @p0, c_RightCode FROM {0} WHERE c_UserCode = @p1;

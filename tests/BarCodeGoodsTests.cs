@@ -268,7 +268,9 @@ namespace Tests
                     {
                         f.ShowForm("GV-2");
                         Assert.Empty(Ui.Dialogs(() => Click(f, "作废")));
-                        Assert.Equal("作废", Ui.Get<CtData>(Ui.Get<ctBar_Goods_Main>(f, "ctMain"), "ctStatus").CtValue);
+                        // The status has no title, so its value takes the control's whole width.
+                        CtData status = Ui.Get<CtData>(Ui.Get<ctBar_Goods_Main>(f, "ctMain"), "ctStatus");
+                        Assert.Equal(status.Width, status.Controls.OfType<Label>().Single(l => l.Text == "作废").Width);
                         Assert.Equal(new[] { "单据状态不是新建,不能作废!" }, Ui.Dialogs(() => Click(f, "作废")));
                     }
                     finally { f.Close(); }

@@ -63,7 +63,7 @@ namespace CommonAll.MyControl
         public string CtTitle
         {
             get { return lblTitle.Text; }
-            set { lblTitle.Text = value; }
+            set { lblTitle.Text = value; lblTitle.Visible = !string.IsNullOrEmpty(value); }
         }
 
         public int UStyle_1_Width
@@ -145,7 +145,18 @@ namespace CommonAll.MyControl
     /// </summary>
     public class CtData_Label : CtData
     {
-        private readonly Label lblValue = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+        private readonly Label lblValue = new ValueLabel { Dock = DockStyle.Fill };
+
+        /// <summary>
+        /// 值居中绘制；字体比控件高时也显示（Mono 的 Label 不画放不下的行）
+        /// </summary>
+        private class ValueLabel : Label
+        {
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            }
+        }
 
         protected override Control InputControl
         {

@@ -30,7 +30,7 @@ namespace Model
                 //添加通用样式处理
                 if (BizDataConvert.ToString(column.Tag).Contains("!"))
                 {
-                    column.ReadOnly = false;
+                    column.ReadOnly = true;
                 }
                 if (BizDataConvert.ToString(column.Tag).Contains("~"))
                 {

@@ -20,7 +20,7 @@ namespace Model
         {
             get
             {
-                if (DataSource == null || DataSource.Tables[0].Rows.Count == 0)
+                if (DataSource == null || DataSource.Tables.Count == 0 || DataSource.Tables[0].Rows.Count == 0)
                 {
                     return m_drMain;
                 }
@@ -155,7 +155,7 @@ namespace Model
         {
             // Detail rows come from the second table; each one is appended, filled and posted as
             // one report record.
-            if (DataSource != null && DataSource.Tables[1] != null && DataSource.Tables[1].Rows.Count != 0)
+            if (DataSource != null && DataSource.Tables.Count > 1 && DataSource.Tables[1].Rows.Count != 0)
             {
                 foreach (DataRow dr in DataSource.Tables[1].Rows)
                 {

@@ -278,8 +278,7 @@ namespace Tests
                     Assert.Empty(Shown(list, "c_Code"));
                     Ui.Get<RadioButton>(list, "rbTM").Checked = true;
                     Click(list, "刷新");
-                    Tick(list, "c_BarCode_Goods", "GV-1a");
-                    Assert.Equal(new[] { "获取打印数据失败!" }, Ui.Dialogs(() => Click(list, "条码打印")));
+                    Assert.Empty(Shown(list, "c_BarCode_Goods"));
                 }
                 finally { list.Close(); }
             });
@@ -321,6 +320,8 @@ namespace Tests
                             "BarCode=GP-3a\tGoodsName=打印丙\tYS=白\tCSJ=300\tZYQ=左"
                         }, File.ReadAllLines(log));
                         Assert.Equal(new[] { "GP-2" }, Shown(list, "c_Code"));
+                        Tick(list, "c_Code", "GP-2");
+                        Assert.Equal(new[] { "请选择条码!" }, Ui.Dialogs(() => Click(list, "条码打印")));
 
                         Ui.Get<RadioButton>(list, "rbTM").Checked = true;
                         Click(list, "刷新");

@@ -186,6 +186,8 @@ namespace Tests
                         Click(list, "整单打印");
                         Assert.Equal(new[] { "BarCode=PP-1a\tMemo=PP-1箱", "BarCode=PP-1b\tMemo=PP-1箱" }, File.ReadAllLines(log));
                         Assert.Equal(new[] { "PP-2" }, Shown(list, "c_Code"));
+                        Grid(list).Rows[0].Cells["IsSelect"].Value = true;
+                        Assert.Equal(new[] { "请选择条码!" }, Ui.Dialogs(() => Click(list, "条码打印")));
 
                         File.WriteAllText(log, "");
                         Ui.Get<RadioButton>(list, "rbTM").Checked = true;

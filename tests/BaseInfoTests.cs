@@ -109,12 +109,16 @@ namespace Tests
                             Assert.True(code.CtReadOnly);
                             Ui.Click(set, "新增");
                             Assert.Equal(new object[] { "", "", false }, new object[] { code.CtValue, name.CtValue, code.CtReadOnly });
+                            code.CtValue = p + "-1";
+                            name.CtValue = "重";
+                            Assert.Equal(new[] { "保存失败" }, Ui.Dialogs(() => Ui.Click(set, "保存")));
+                            Assert.Equal(new object[] { "重", false }, new object[] { name.CtValue, code.CtReadOnly });
                             code.CtValue = p + "-2";
                             Ui.Click(set, "保存");
                             set.Close();
                         }));
                         Assert.Equal("名称" + p + "|备注" + p + "|管理员", Cell("SELECT CONCAT(c_Name, '|', c_Memo, '|', c_CreateMan) FROM " + s[1] + " WHERE c_Code = @p0", p + "-1"));
-                        Assert.NotNull(Cell("SELECT ID FROM " + s[1] + " WHERE c_Code = @p0", p + "-2"));
+                        Assert.Equal("重", Cell("SELECT c_Name FROM " + s[1] + " WHERE c_Code = @p0", p + "-2"));
                         Ui.Get<CtData>(f, "txtName").CtValue = p;
                         Ui.Click(f, "刷新");
                         Assert.Equal(new object[] { p + "-1", p + "-2" }, Codes(f));
@@ -167,6 +171,7 @@ namespace Tests
         [Fact]
         public void GoodsAreCreatedAndEditedWithTheirPriceAsANumber()
         {
+            Db.SQLSearchNo("INSERT INTO B_Info_Goods (c_Code, c_Name) VALUES ('GD-0', '旧')");
             Ui.Run(() =>
             {
                 Ui.Dialogs(() => FrmMain.OpenForm("Model.BaseInfo.Goods.FrmSet_Goods"), set =>
@@ -175,6 +180,9 @@ namespace Tests
                     Ui.Find<CtData>(set, "txtName").CtValue = "水龙头";
                     Ui.Find<CtData>(set, "txtPrice").CtValue = "12.5";
                     Assert.Equal(new[] { "编号未填写!" }, Ui.Dialogs(() => Ui.Click(set, "保存")));
+                    code.CtValue = "GD-0";
+                    Assert.Equal(new[] { "保存失败" }, Ui.Dialogs(() => Ui.Click(set, "保存")));
+                    Assert.Equal(new object[] { "水龙头", false }, new object[] { Ui.Find<CtData>(set, "txtName").CtValue, code.CtReadOnly });
                     code.CtValue = "GD-1";
                     Ui.Click(set, "保存");
                     Assert.True(code.CtReadOnly);

@@ -142,6 +142,15 @@ namespace Tests
                         r.Cells["IsSelect"].Value = !((DataRowView)r.DataBoundItem)["c_Code"].Equals(p + "-other");
                     Assert.Equal(new[] { "单据状态不是新建,不能作废!" }, Ui.Dialogs(() => Ui.Click(f, "作废")));
                     Assert.Equal(new[] { "新建", "作废", "作废", "作废" }, Rows(f, "BillStatus"));
+
+                    // A database error is shown, by the void and by the reload after it.
+                    Db.SQLSearchNo("RENAME TABLE T_" + type + "_Main TO T_" + type + "_Gone");
+                    try
+                    {
+                        Grid(f).Rows[0].Cells["IsSelect"].Value = true;
+                        Assert.Equal(new[] { "作废失败!", "数据读取错误！" }, Ui.Dialogs(() => Ui.Click(f, "作废")));
+                    }
+                    finally { Db.SQLSearchNo("RENAME TABLE T_" + type + "_Gone TO T_" + type + "_Main"); }
                 }
                 finally { f.Close(); }
             });

@@ -123,7 +123,12 @@ namespace CommonAll.MyForm
         protected override void DataSave()
         {
             CtData.DataSave();
-            if (!DataDB.BizCommon.DataSave(DataSource)) BizMessage.ShowInfoMessage("保存失败");
+            if (!DataDB.BizCommon.DataSave(DataSource))
+            {
+                BizMessage.ShowInfoMessage("保存失败");
+                // 未存入的新单仍是新单，保留所填内容
+                if (Convert.ToInt32(DataSource.Tables[0].Rows[0]["ID"]) == 0) { BillNo = ""; return; }
+            }
             DataLoad();
         }
     }

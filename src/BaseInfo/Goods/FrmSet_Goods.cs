@@ -94,9 +94,11 @@ SELECT TOP 1 * FROM B_Info_Goods WHERE c_Code = '{0}'
                 else
                 {
                     BizMessage.ShowInfoMessage("保存失败");
+                    // A new record that was not stored stays new, with what was typed.
+                    if (Convert.ToInt32(this.DataSource.Tables[0].Rows[0]["ID"]) == 0) { this.BillNo = string.Empty; return; }
                 }
-                // Reloading runs even when the save failed, replacing unsaved edits with what is
-                // stored.
+                // Reloading runs even when the save of a stored record failed, replacing unsaved
+                // edits with what is stored.
                 this.DataLoad();
             }
             catch

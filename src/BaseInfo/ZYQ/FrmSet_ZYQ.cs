@@ -99,8 +99,10 @@ SELECT TOP 1 * FROM B_Info_ZYQ WHERE c_Code = '{0}'
                 if (CommonAll.DataDB.BizCommon.DataSave(this.DataSource)) {
                 } else {
                     CommonAll.CommonFun.BizMessage.ShowInfoMessage("保存失败");
+                    // A new entry that was not stored stays new, with what was typed.
+                    if (Convert.ToInt32(DataSource.Tables[0].Rows[0]["ID"]) == 0) { BillNo = string.Empty; return; }
                 }
-                // Reloads by BillNo whether or not the save succeeded.
+                // Reloads by BillNo after a save, and after a failed save of a stored entry.
                 DataLoad();
 
             } catch {

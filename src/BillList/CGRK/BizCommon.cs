@@ -25,7 +25,7 @@ namespace Model.BillList.CGRK
 
                 string sErr = string.Empty;
                 // The procedure's result set reports success; on failure its message is shown, and
-                // exceptions are swallowed silently.
+                // an exception shows that the void failed.
                 if (BizMessage.ShowReturn(ds, ref sErr))
                 {
 
@@ -34,7 +34,7 @@ namespace Model.BillList.CGRK
             }
             catch (Exception)
             {
-
+                BizMessage.ShowErrorMessage("作废失败!");
             }
         }
     }

@@ -14,8 +14,8 @@ namespace Model.BillList.DB
     {
         /// <summary>
         /// Cancels the document with this code by calling P_DB_Cancel with the current user's code;
-        /// a failure reported by the procedure is shown as an error, and exceptions are swallowed
-        /// so the caller never sees them.
+        /// a failure reported by the procedure is shown as an error, and so is an exception, which
+        /// the caller never sees.
         /// </summary>
         public static void Cancel(string code)
         {
@@ -37,6 +37,7 @@ namespace Model.BillList.DB
             }
             catch
             {
+                BizMessage.ShowErrorMessage("作废失败!");
             }
         }
     }

@@ -28,6 +28,7 @@ namespace Model.BillList.QTCK
             }
             catch 
             {
+                BizMessage.ShowErrorMessage("作废失败!");
             }
         }
     }

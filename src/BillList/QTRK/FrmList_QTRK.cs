@@ -247,7 +247,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
             }
             catch (Exception)
             {
-                
+                BizMessage.ShowErrorMessage("数据读取错误！");
             }
         }
 

@@ -22,6 +22,7 @@ namespace Model.BillList.BarCode.Goods
             }
             catch (Exception)
             {
+                BizMessage.ShowErrorMessage("作废失败!");
             }
         }
 

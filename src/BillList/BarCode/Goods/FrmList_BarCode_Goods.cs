@@ -329,7 +329,8 @@ A.c_Code
 ,B.ID
 FROM T_BarCode_Goods_Main AS A WITH(NOLOCK)
 INNER JOIN T_BarCode_Goods_Detail AS B WITH(NOLOCK) ON A.c_Code = B.c_PCode
-WHERE DATEDIFF(DAY,'{0}',A.d_Date)>=0
+WHERE A.BillStatus = '新建'
+AND DATEDIFF(DAY,'{0}',A.d_Date)>=0
 AND DATEDIFF(DAY,A.d_Date,'{1}')>=0
 AND ('{2}' = '' OR A.c_Code LIKE '%{2}%')
 AND ('{3}' = '' OR A.c_GoodsName LIKE '%{3}%')
@@ -412,6 +413,7 @@ ELSE '已打印' END IN ({4})
             }
             catch (Exception)
             {
+                BizMessage.ShowErrorMessage("数据读取错误！");
             }
         }
 
@@ -519,6 +521,8 @@ ELSE '已打印' END IN ({4})
         {
             List<DataRow> List = CommonAll.GridTools.BizCommon.GetSelectRowList(grdList);
             if (List == null || List.Count == 0) return;
+            // Only the barcode view has a row, with its ID, per barcode.
+            if (!DataSource.Columns.Contains("ID")) { MessageBox.Show("请选择条码!"); return; }
             DataRow R;
 
             DataSet dsPrint = new DataSet();

@@ -190,9 +190,11 @@ SELECT * FROM T_BarCode_Goods_Detail WHERE c_PCode = '{0}'
                 else
                 {   
                     BizMessage.ShowInfoMessage("保存失败");
+                    // A new bill that was not stored stays new and unnumbered, keeping its barcodes.
+                    if (BizDataConvert.ToInt(base.DataSource.Tables[0].Rows[0]["ID"]) == 0) { base.BillNo = string.Empty; return; }
                 }
-                // Reloads after both success and failure, so unsaved edits are discarded either
-                // way.
+                // Reloads after a save and after a failed save of a stored bill, whose unsaved
+                // edits are discarded.
                 DataLoad();
             }
             catch

@@ -392,6 +392,7 @@ ELSE '已打印' END IN ({4})
             catch (Exception)
             {
                 //单据查询错误
+                CommonAll.CommonFun.BizMessage.ShowErrorMessage("数据读取错误！");
             }
         }
         #region 公共
@@ -475,6 +476,12 @@ ELSE '已打印' END IN ({4})
         {
             List<DataRow> listSelect = CommonAll.GridTools.BizCommon.GetSelectRowList(grdList);
             if (listSelect == null || listSelect.Count == 0) return;
+            // Only the barcode view has a row, with its ID, per barcode.
+            if (!DataSource.Columns.Contains("ID"))
+            {
+                System.Windows.Forms.MessageBox.Show("请选择条码!");
+                return;
+            }
 
             DataSet ds = new DataSet();
             DataTable dtMain = new DataTable();

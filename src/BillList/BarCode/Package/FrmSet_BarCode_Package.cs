@@ -156,6 +156,8 @@ SELECT * FROM T_BarCode_Package_Detail WHERE c_PCode = @p0
                 if (!CommonAll.DataDB.BizCommon.DataSave(base.DataSource))
                 {
                     BizMessage.ShowInfoMessage("保存失败");
+                    // A new bill that was not stored stays new and unnumbered, keeping its barcodes.
+                    if (BizDataConvert.ToInt(base.DataSource.Tables[0].Rows[0]["ID"]) == 0) { base.BillNo = string.Empty; return; }
                 }
                 DataLoad();
             }

@@ -76,30 +76,30 @@ ORDER BY c_Code
                 DataSource = CommonAll.DataDB.BizCommon.SQLSearch(sql).Tables[0];
                 grdList.DataSource = DataSource.DefaultView;
 
-                foreach (DataGridViewColumn var in grdList.Columns)
+                foreach (DataGridViewColumn dc in grdList.Columns)
                 {
-                    var.ReadOnly = true;
-                    switch (var.Name)
+                    dc.ReadOnly = true;
+                    switch (dc.Name)
                     {
                         case "c_Code":
-                            var.HeaderText = "编码";
+                            dc.HeaderText = "编码";
                             break;
                         case "c_Name":
-                            var.HeaderText = "名称";
+                            dc.HeaderText = "名称";
                             break;
                         case "c_Memo":
-                            var.HeaderText = "备注";
+                            dc.HeaderText = "备注";
                             break;
                         case "c_CreateMan":
-                            var.HeaderText = "制单人";
+                            dc.HeaderText = "制单人";
                             break;
                         case "CreateDate":
-                            var.HeaderText = "制单时间";
+                            dc.HeaderText = "制单时间";
                             break;
                         // Any column not named above is hidden, so a new column added to the
                         // SELECT stays invisible until it gets a case here.
                         default:
-                            var.Visible = false;
+                            dc.Visible = false;
                             break;
                     }
                 }

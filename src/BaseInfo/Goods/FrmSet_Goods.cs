@@ -19,7 +19,7 @@ namespace Model.BaseInfo.Goods
         #region 加载工具栏
         public override void InitButton(Bar bar)
         {
-            ButtonItem btn = default(ButtonItem); ;
+            ButtonItem btn = null;
             btn = BizToolBar.AddButton(bar, MyRes.刷新, "刷新"); btn.Click += new EventHandler(this.btnRef_Click);
             btn = BizToolBar.AddButton(bar, MyRes.添加, "新增"); btn.Click += new EventHandler(this.btnNew_Click);
             btn = BizToolBar.AddButton(bar, MyRes.保存, "保存"); btn.Click += new EventHandler(this.btnSave_Click);
@@ -59,8 +59,7 @@ SELECT TOP 1 * FROM B_Info_Goods WHERE c_Code = '{0}'
                     this.DataSource.Tables[0].Rows.Add(newDataRow);
                 }
 
-                // The control edits Rows[0] directly, so DataSave must run before the code is read
-                // back below.
+                // The panel edits Rows[0] directly; its DataSave writes the controls back into it.
                 this.ctMain.DataSource = this.DataSource.Tables[0].Rows[0];
                 this.ctMain.DataLoad();
             }

@@ -126,11 +126,10 @@ ORDER BY c_Code
             // With no selected row the double click does nothing.
             DataRow dr = CommonAll.GridTools.BizCommon.GridSelectRow(this.grdList);
             if (dr == null) return;
-            FrmSet_Sup p = new FrmSet_Sup();
+            FrmSet_Sup frm = new FrmSet_Sup();
             // Opening by code means the detail form reloads the supplier itself rather than
             // reusing this row.
-            p.ShowForm(dr["c_Code"].ToString());
-            return;
+            frm.ShowForm(dr["c_Code"].ToString());
         }
         #endregion
         #region 按钮事件
@@ -141,9 +140,9 @@ ORDER BY c_Code
 
         private void btnNew_Click(object sender, EventArgs e)
         {
-            FrmSet_Sup p = new FrmSet_Sup();
+            FrmSet_Sup frm = new FrmSet_Sup();
             // With no code the detail form starts a new supplier.
-            p.ShowForm(); ;
+            frm.ShowForm();
         }
 
         private void btnUpdate_Click(object sender, EventArgs e)
@@ -151,9 +150,8 @@ ORDER BY c_Code
             DataRow dr = CommonAll.GridTools.BizCommon.GridSelectRow(this.grdList);
             if (dr == null)
                 return;
-            FrmSet_Sup p = new FrmSet_Sup();
-            p.ShowForm(dr["c_Code"].ToString());
-            return;
+            FrmSet_Sup frm = new FrmSet_Sup();
+            frm.ShowForm(dr["c_Code"].ToString());
         }
 
         private void btnExit_Click(object sender, EventArgs e)

@@ -17,9 +17,9 @@ namespace Model.BaseInfo.SysUser
     /// <summary>
     /// 用户列表
     /// </summary>
-    public class FrmUser_List : global::CommonAll.MyForm.FrmV1_List
+    public class FrmUser_List : CommonAll.MyForm.FrmV1_List
     {
-        private global::CommonAll.MyControl.CtData_Txt txtName;
+        private CommonAll.MyControl.CtData_Txt txtName;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -36,11 +36,11 @@ namespace Model.BaseInfo.SysUser
             this.grdList.MouseDoubleClick += new MouseEventHandler(grdList_MouseDoubleClick);
 
 
-            this.txtName.u_InputFinsh += new global::CommonAll.MyControl.CtData.U_InputFinsh(txtName_u_InputFinsh);
+            this.txtName.u_InputFinsh += new CommonAll.MyControl.CtData.U_InputFinsh(txtName_u_InputFinsh);
 
         }
 
-        private void txtName_u_InputFinsh(global::CommonAll.MyControl.CtData obj)
+        private void txtName_u_InputFinsh(CommonAll.MyControl.CtData obj)
         {
             this.DataLoad();
         }
@@ -65,10 +65,10 @@ namespace Model.BaseInfo.SysUser
             btn.Click += new EventHandler(btnDel_Click);
 
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.目录, "功能权限");
-            btn.Click += new EventHandler(btnRight1_Click);
+            btn.Click += new EventHandler(btnFunRight_Click);
 
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.目录, "范围权限");
-            btn.Click += new EventHandler(btnRight2_Click);
+            btn.Click += new EventHandler(btnScopeRight_Click);
 
             btn = CommonFun.BizToolBar.AddButton(barMain, MyRes.目录, "权限复制");
             btn.Click += new EventHandler(btnCopy_Click);
@@ -183,7 +183,7 @@ namespace Model.BaseInfo.SysUser
             this.DataLoad();
         }
 
-        private void btnRight1_Click(object sender, EventArgs e)
+        private void btnFunRight_Click(object sender, EventArgs e)
         {
             DataRow dr = GridTools.BizCommon.GridSelectRow(grdList);
             if (dr == null) return;
@@ -195,7 +195,7 @@ namespace Model.BaseInfo.SysUser
             UserInfo.ShowRightCode_Grid(BizDataConvert.ToString(dr["c_Code"]));
         }
 
-        private void btnRight2_Click(object sender, EventArgs e)
+        private void btnScopeRight_Click(object sender, EventArgs e)
         {
             DataRow dr = GridTools.BizCommon.GridSelectRow(grdList);
             if (dr == null) return;

@@ -16,9 +16,9 @@ namespace Model.BaseInfo.ZYQ
     /// <summary>
     /// 左右裙列表
     /// </summary> 
-    public class FrmList_ZYQ : global::CommonAll.MyForm.FrmV1_List
+    public class FrmList_ZYQ : CommonAll.MyForm.FrmV1_List
     {
-        private global::CommonAll.MyControl.CtData_Txt txtName;
+        private CommonAll.MyControl.CtData_Txt txtName;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Model.BaseInfo.ZYQ
             this.grdList.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.None;
 
 
-            this.txtName.u_InputFinsh += new global::CommonAll.MyControl.CtData.U_InputFinsh(txtName_u_InputFinsh);
+            this.txtName.u_InputFinsh += new CommonAll.MyControl.CtData.U_InputFinsh(txtName_u_InputFinsh);
 
             this.grdList.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(grdList_CellMouseDoubleClick);
         }
@@ -122,12 +122,12 @@ ORDER BY c_Code
 
 
 
-        private void txtName_u_InputFinsh(global::CommonAll.MyControl.CtData obj)
+        private void txtName_u_InputFinsh(CommonAll.MyControl.CtData obj)
         {
             this.DataLoad();
         }
 
-        private void txtPerName_u_InputFinsh(global::CommonAll.MyControl.CtData obj)
+        private void txtPerName_u_InputFinsh(CommonAll.MyControl.CtData obj)
         {
             this.DataLoad();
         }

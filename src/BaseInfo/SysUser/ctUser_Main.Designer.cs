@@ -50,7 +50,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtCode.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtCode.CtTitle = "账    号";
             this.txtCode.CtValue = "";
-            this.txtCode.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.txtCode.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtCode.Location = new System.Drawing.Point(3, 12);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new System.Drawing.Size(370, 30);
@@ -76,7 +76,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtMemo.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtMemo.CtTitle = "备    注 ";
             this.txtMemo.CtValue = "";
-            this.txtMemo.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.txtMemo.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtMemo.Location = new System.Drawing.Point(6, 319);
             this.txtMemo.Name = "txtMemo";
             this.txtMemo.Size = new System.Drawing.Size(367, 87);
@@ -101,7 +101,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctStatus.CtText = "";
             this.ctStatus.CtTitle = "状    态";
             this.ctStatus.CtValue = "";
-            this.ctStatus.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.ctStatus.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctStatus.Location = new System.Drawing.Point(3, 84);
             this.ctStatus.Name = "ctStatus";
             this.ctStatus.Size = new System.Drawing.Size(370, 30);
@@ -127,7 +127,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtPwd.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtPwd.CtTitle = "密    码";
             this.txtPwd.CtValue = "";
-            this.txtPwd.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.txtPwd.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtPwd.Location = new System.Drawing.Point(3, 118);
             this.txtPwd.Name = "txtPwd";
             this.txtPwd.Size = new System.Drawing.Size(370, 30);
@@ -153,7 +153,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtPerName.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtPerName.CtTitle = "操 作 员";
             this.txtPerName.CtValue = "";
-            this.txtPerName.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.txtPerName.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtPerName.Location = new System.Drawing.Point(3, 48);
             this.txtPerName.Name = "txtPerName";
             this.txtPerName.Size = new System.Drawing.Size(370, 30);
@@ -183,7 +183,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctDep.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.ctDep.CtTitle = "部    门";
             this.ctDep.CtValue = "";
-            this.ctDep.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.ctDep.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctDep.FSelect = null;
             this.ctDep.Location = new System.Drawing.Point(3, 154);
             this.ctDep.Name = "ctDep";
@@ -220,7 +220,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctGYS.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.ctGYS.CtTitle = "供 应 商";
             this.ctGYS.CtValue = "";
-            this.ctGYS.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.ctGYS.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctGYS.FSelect = null;
             this.ctGYS.Location = new System.Drawing.Point(3, 190);
             this.ctGYS.Name = "ctGYS";
@@ -257,7 +257,7 @@ namespace Model.BaseInfo.SysUser{
             this.ctWH.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.ctWH.CtTitle = "仓    库";
             this.ctWH.CtValue = "";
-            this.ctWH.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.ctWH.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.ctWH.FSelect = null;
             this.ctWH.Location = new System.Drawing.Point(3, 225);
             this.ctWH.Name = "ctWH";
@@ -290,7 +290,7 @@ namespace Model.BaseInfo.SysUser{
             this.txtUF.CtTextColor = System.Drawing.SystemColors.WindowText;
             this.txtUF.CtTitle = "用友名称";
             this.txtUF.CtValue = "";
-            this.txtUF.CtValueType = ((CommonAll.CommonFun.DataValueType)(2));
+            this.txtUF.CtValueType = CommonAll.CommonFun.DataValueType._数据类型_字符串;
             this.txtUF.Location = new System.Drawing.Point(3, 261);
             this.txtUF.Name = "txtUF";
             this.txtUF.Size = new System.Drawing.Size(370, 30);

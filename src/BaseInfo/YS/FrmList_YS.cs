@@ -61,7 +61,18 @@ namespace Model.BaseInfo.YS
             {
                 // The single filter value fills both {0} slots, so a row matches when either code
                 // or name contains it; an empty value matches every row.
-                string strSQL = "\r\nSELECT \r\n\t c_Code\r\n\t,c_Name\r\n\t,c_Memo\r\n\t,c_CreateMan\r\n\t,CreateDate\r\nFROM B_Info_YS\r\nWHERE   (c_Code LIKE '%{0}%' OR c_Name LIKE '%{0}%')\r\n\r\nORDER BY c_Code\r\n                        ";
+                string strSQL = @"
+SELECT 
+	 c_Code
+	,c_Name
+	,c_Memo
+	,c_CreateMan
+	,CreateDate
+FROM B_Info_YS
+WHERE   (c_Code LIKE '%{0}%' OR c_Name LIKE '%{0}%')
+
+ORDER BY c_Code
+                        ";
                 // Quotes are doubled before formatting so a name like O'Neil stays inside the SQL
                 // string literal.
                 strSQL = string.Format(strSQL, txtName.CtValue.ToString().Replace("'", "''"));

@@ -234,36 +234,36 @@ namespace Model.BillList.BarCode.Goods
         protected override void InitButton()
         {
             //刷新
-            DevComponents.DotNetBar.ButtonItem X = null;
-            X = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新");
-            X.Click += new EventHandler(btnRef_Click);
+            DevComponents.DotNetBar.ButtonItem btn = null;
+            btn = BizToolBar.AddButton(this.barMain, MyRes.刷新, "刷新");
+            btn.Click += new EventHandler(btnRef_Click);
 
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.显示细节, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.全选, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.反选, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.导出EXCEL, grdList);
-            X = BizToolBar.AddButton(this.barMain, ToolBarButtons.打印, grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.显示细节, grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.全选, grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.反选, grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.列设置, grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.导出EXCEL, grdList);
+            btn = BizToolBar.AddButton(this.barMain, ToolBarButtons.打印, grdList);
 
             //新建
-            X = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建");
-            X.Click += new EventHandler(btnNew_Click);
+            btn = BizToolBar.AddButton(this.barMain, MyRes.添加, "新建");
+            btn.Click += new EventHandler(btnNew_Click);
 
-            X = BizToolBar.AddButton(this.barMain, MyRes.编辑, "修改");
-            X.Click += new EventHandler(btnModify_Click);
+            btn = BizToolBar.AddButton(this.barMain, MyRes.编辑, "修改");
+            btn.Click += new EventHandler(btnModify_Click);
 
-            X = BizToolBar.AddButton(this.barMain, MyRes.弃审, "作废");
-            X.Click += new EventHandler(btnCancel_Click);
+            btn = BizToolBar.AddButton(this.barMain, MyRes.弃审, "作废");
+            btn.Click += new EventHandler(btnCancel_Click);
 
-            X = BizToolBar.AddButton(this.barMain, MyRes.打印, "整单打印");
-            X.Click += new EventHandler(btnPrint_DJ_Click);
+            btn = BizToolBar.AddButton(this.barMain, MyRes.打印, "整单打印");
+            btn.Click += new EventHandler(btnPrint_DJ_Click);
 
-            X = BizToolBar.AddButton(this.barMain, MyRes.打印, "条码打印");
-            X.Click += new EventHandler(btnPrint_TM_Click);
+            btn = BizToolBar.AddButton(this.barMain, MyRes.打印, "条码打印");
+            btn.Click += new EventHandler(btnPrint_TM_Click);
 
             //退出
-            X = BizToolBar.AddButton(this.barMain, MyRes.退出, "退出");
-            X.Click += new EventHandler(btnExit_Click);
+            btn = BizToolBar.AddButton(this.barMain, MyRes.退出, "退出");
+            btn.Click += new EventHandler(btnExit_Click);
         }
 
         /// <summary>
@@ -355,53 +355,53 @@ ELSE '已打印' END IN ({4})
                 grdList.DataSource = DataSource.DefaultView;
 
                 //初始化表头
-                foreach (DataGridViewColumn X in grdList.Columns)
+                foreach (DataGridViewColumn dc in grdList.Columns)
                 {
-                    X.ReadOnly = true;
-                    switch (X.Name)
+                    dc.ReadOnly = true;
+                    switch (dc.Name)
                     {
                         case "c_Code":
-                            X.HeaderText = "单据编号";
+                            dc.HeaderText = "单据编号";
                             break;
                         case "d_Date":
-                            X.HeaderText = "单据日期";
+                            dc.HeaderText = "单据日期";
                             break;
                         case "BillStatus":
-                            X.HeaderText = "单据状态";
+                            dc.HeaderText = "单据状态";
                             break;
                         case "c_GoodsCode":
-                            X.HeaderText = "存货编号";
+                            dc.HeaderText = "存货编号";
                             break;
                         case "c_GoodsName":
-                            X.HeaderText = "存货名称";
+                            dc.HeaderText = "存货名称";
                             break;
                         case "c_YS":
-                            X.HeaderText = "颜色";
+                            dc.HeaderText = "颜色";
                             break;
                         case "c_ZYQ":
-                            X.HeaderText = "左右裙";
+                            dc.HeaderText = "左右裙";
                             break;
                         case "c_CSJ":
-                            X.HeaderText = "出水距";
+                            dc.HeaderText = "出水距";
                             break;
                         case "i_Qty":
-                            X.HeaderText = "数量";
-                            X.Tag = "N0";
+                            dc.HeaderText = "数量";
+                            dc.Tag = "N0";
                             break;
                         case "c_CreateMan":
-                            X.HeaderText = "制单人";
+                            dc.HeaderText = "制单人";
                             break;
                         case "CreateDate":
-                            X.HeaderText = "制单时间";
+                            dc.HeaderText = "制单时间";
                             break;
                         case "c_BarCode_Goods":
-                            X.HeaderText = "存货条码";
+                            dc.HeaderText = "存货条码";
                             break;
                         case "IsPrint":
-                            X.HeaderText = "打印?";
+                            dc.HeaderText = "打印?";
                             break;
                         default:
-                            X.Visible = false;
+                            dc.Visible = false;
                             break;
                     }
                 }
@@ -432,9 +432,9 @@ ELSE '已打印' END IN ({4})
         /// </summary>
         private void btnNew_Click(object sender, EventArgs e)
         {
-            FrmSet_BarCode_Goods F = new FrmSet_BarCode_Goods();
-            BizForm.FormOpenSet(F);
-            F.ShowForm();
+            FrmSet_BarCode_Goods frmSet = new FrmSet_BarCode_Goods();
+            BizForm.FormOpenSet(frmSet);
+            frmSet.ShowForm();
         }
 
         /// <summary>
@@ -444,9 +444,9 @@ ELSE '已打印' END IN ({4})
         {
             DataRow dr = CommonAll.GridTools.BizCommon.GridSelectRow(grdList);
             if (dr == null) return;
-            FrmSet_BarCode_Goods F = new FrmSet_BarCode_Goods();
-            BizForm.FormOpenSet(F);
-            F.ShowForm(dr["c_Code"].ToString());
+            FrmSet_BarCode_Goods frmSet = new FrmSet_BarCode_Goods();
+            BizForm.FormOpenSet(frmSet);
+            frmSet.ShowForm(dr["c_Code"].ToString());
             
         }
 
@@ -474,9 +474,8 @@ ELSE '已打印' END IN ({4})
         /// </summary>
         private void btnPrint_DJ_Click(object sender, EventArgs e)
         {
-            List<DataRow> List = CommonAll.GridTools.BizCommon.GetSelectRowList(grdList);
-            if (List == null || List.Count == 0) return;
-            DataRow R;
+            List<DataRow> listSelect = CommonAll.GridTools.BizCommon.GetSelectRowList(grdList);
+            if (listSelect == null || listSelect.Count == 0) return;
 
             DataSet dsPrint = new DataSet();
             DataTable dtPrint1 = new DataTable();
@@ -485,13 +484,12 @@ ELSE '已打印' END IN ({4})
             dsPrint.Tables.Add(dtPrint1);
             dsPrint.Tables[0].TableName = "Table1";
 
-            foreach (DataRow X in List)
+            foreach (DataRow dr in listSelect)
             {
-                R = X;
-                if (dsPrint.Tables[0].Select("c_Code ='" + R["c_Code"].ToString() + "'").Length == 0)
+                if (dsPrint.Tables[0].Select("c_Code ='" + dr["c_Code"].ToString() + "'").Length == 0)
                 {
                     DataRow r = dtPrint1.NewRow();
-                    r["c_Code"] = R["c_Code"].ToString();
+                    r["c_Code"] = dr["c_Code"].ToString();
                     dtPrint1.Rows.Add(r);
                 }
             }
@@ -505,10 +503,9 @@ ELSE '已打印' END IN ({4})
                 return;
             }
             Print p = new Print();
-            foreach (DataRow X in ds.Tables[0].Rows)
+            foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                R = X;
-                p.PrintNowEx(R, "goods");
+                p.PrintNowEx(dr, "goods");
             }
 
             DataLoad();
@@ -519,11 +516,10 @@ ELSE '已打印' END IN ({4})
         /// </summary>
         private void btnPrint_TM_Click(object sender, EventArgs e)
         {
-            List<DataRow> List = CommonAll.GridTools.BizCommon.GetSelectRowList(grdList);
-            if (List == null || List.Count == 0) return;
+            List<DataRow> listSelect = CommonAll.GridTools.BizCommon.GetSelectRowList(grdList);
+            if (listSelect == null || listSelect.Count == 0) return;
             // Only the barcode view has a row, with its ID, per barcode.
             if (!DataSource.Columns.Contains("ID")) { MessageBox.Show("请选择条码!"); return; }
-            DataRow R;
 
             DataSet dsPrint = new DataSet();
             DataTable dtPrint1 = new DataTable();
@@ -533,14 +529,13 @@ ELSE '已打印' END IN ({4})
             dsPrint.Tables.Add(dtPrint1);
             dsPrint.Tables[0].TableName = "Table1";
 
-            foreach (DataRow X in List)
+            foreach (DataRow dr in listSelect)
             {
-                R = X;
-                if (dsPrint.Tables[0].Select("ID =" + R["ID"].ToString()).Length == 0)
+                if (dsPrint.Tables[0].Select("ID =" + dr["ID"].ToString()).Length == 0)
                 {
                     DataRow r = dtPrint1.NewRow();
-                    r["c_Code"] = R["c_Code"].ToString();
-                    r["ID"] = R["ID"].ToString();
+                    r["c_Code"] = dr["c_Code"].ToString();
+                    r["ID"] = dr["ID"].ToString();
                     dtPrint1.Rows.Add(r);
                 }
             }
@@ -554,10 +549,9 @@ ELSE '已打印' END IN ({4})
                 return;
             }
             Print p = new Print();
-            foreach (DataRow X in ds.Tables[0].Rows)
+            foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                R = X;
-                p.PrintNowEx(R, "goods");
+                p.PrintNowEx(dr, "goods");
             }
 
             DataLoad();

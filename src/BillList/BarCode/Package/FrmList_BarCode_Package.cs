@@ -233,7 +233,7 @@ namespace Model.BillList.BarCode.Package
             ctStatus.UStatusList = "未打印~,已打印";
 
             txtCode.u_InputFinsh += new CommonAll.MyControl.CtData.U_InputFinsh(txtCode_u_InputFinsh);
-            txtSup.u_InputFinsh += new CommonAll.MyControl.CtData.U_InputFinsh(txtGoods_u_InputFinsh);
+            txtSup.u_InputFinsh += new CommonAll.MyControl.CtData.U_InputFinsh(txtSup_u_InputFinsh);
         }
 
         protected override void InitButton()
@@ -409,19 +409,19 @@ ELSE '已打印' END IN ({4})
         }
         void btnModify_Click(object sender, EventArgs e)
         {
-            DataRow set = CommonAll.GridTools.BizCommon.GridSelectRow(grdList);
-            if (set == null) return;
+            DataRow dr = CommonAll.GridTools.BizCommon.GridSelectRow(grdList);
+            if (dr == null) return;
 
             FrmSet_BarCode_Package frmSet = new FrmSet_BarCode_Package();
             CommonAll.CommonFun.BizForm.FormOpenSet(frmSet);
-            frmSet.ShowForm(set["c_Code"].ToString());
+            frmSet.ShowForm(dr["c_Code"].ToString());
         }
         void btnCancel_Click(object sender, EventArgs e)
         {
-            DataRow set = CommonAll.GridTools.BizCommon.GridSelectRow(grdList);
-            if (set == null) return;
+            DataRow dr = CommonAll.GridTools.BizCommon.GridSelectRow(grdList);
+            if (dr == null) return;
 
-            BizCommon.Cancel(set["c_Code"].ToString());
+            BizCommon.Cancel(dr["c_Code"].ToString());
             DataLoad();
         }
         void btnExit_Click(object sender, EventArgs e)
@@ -443,11 +443,10 @@ ELSE '已打印' END IN ({4})
 
             foreach (DataRow dr in listSelect)
             {
-                DataRow drSel = dr;
-                if (ds.Tables[0].Select("c_Code ='" + drSel["c_Code"].ToString().Replace("'", "''") + "'").Length == 0)
+                if (ds.Tables[0].Select("c_Code ='" + dr["c_Code"].ToString().Replace("'", "''") + "'").Length == 0)
                 {
                     DataRow dr1 = dtMain.NewRow();
-                    dr1["c_Code"] = drSel["c_Code"].ToString();
+                    dr1["c_Code"] = dr["c_Code"].ToString();
                     dtMain.Rows.Add(dr1);
                 }
             }
@@ -462,9 +461,8 @@ ELSE '已打印' END IN ({4})
             else
             {
                 Print print = new Print();
-                foreach (DataRow drMain in dsPrint.Tables[0].Rows)
+                foreach (DataRow dr in dsPrint.Tables[0].Rows)
                 {
-                    DataRow dr = drMain;
                     print.PrintNowEx(dr, "package");
                 }
 
@@ -493,12 +491,11 @@ ELSE '已打印' END IN ({4})
 
             foreach (DataRow dr in listSelect)
             {
-                DataRow drSel = dr;
-                if (ds.Tables[0].Select("ID =" + drSel["ID"].ToString()).Length == 0)
+                if (ds.Tables[0].Select("ID =" + dr["ID"].ToString()).Length == 0)
                 {
                     DataRow dr1 = dtMain.NewRow();
-                    dr1["c_Code"] = drSel["c_Code"].ToString();
-                    dr1["ID"] = drSel["ID"].ToString();
+                    dr1["c_Code"] = dr["c_Code"].ToString();
+                    dr1["ID"] = dr["ID"].ToString();
                     dtMain.Rows.Add(dr1);
                 }
             }
@@ -513,9 +510,8 @@ ELSE '已打印' END IN ({4})
             else
             {
                 Print print = new Print();
-                foreach (DataRow drMain in dsPrint.Tables[0].Rows)
+                foreach (DataRow dr in dsPrint.Tables[0].Rows)
                 {
-                    DataRow dr = drMain;
                     print.PrintNowEx(dr, "package");
                 }
 
@@ -525,7 +521,7 @@ ELSE '已打印' END IN ({4})
 
         #endregion
 
-        void txtGoods_u_InputFinsh(CommonAll.MyControl.CtData obj)
+        void txtSup_u_InputFinsh(CommonAll.MyControl.CtData obj)
         {
             DataLoad();
         }

@@ -138,12 +138,12 @@ namespace Model.BillList.CGRK
                 grdList.DataSource = null;
                 grdList.Rows.Clear();
 
-                string strWhere = "";
+                string strSql = "";
                 // The two radio buttons pick the query shape; rbDJ is checked by default, and if
                 // neither is checked the grid stays cleared and nothing loads.
                 if (this.rbDJ.Checked)
                 {
-                    strWhere = @"
+                    strSql = @"
 SELECT	
         A.c_Code
         ,A.c_CodeUF
@@ -176,8 +176,8 @@ AND CASE WHEN ISNULL(A.c_CodeUF,'') = '' THEN '未生成'
         ELSE '已生成' END  IN ({4})
 ORDER BY A.d_Date DESC
 ";
-                    strWhere = string.Format(
-                        strWhere
+                    strSql = string.Format(
+                        strSql
                         , ctDate.m_dtBegin.ToString("yyyy-MM-dd")
                         , ctDate.m_dtEnd.ToString("yyyy-MM-dd")
                         , this.txtCreateMan.CtValue.ToString().Replace("'", "''")
@@ -187,7 +187,7 @@ ORDER BY A.d_Date DESC
                 }
                 else if (this.rbTM.Checked)
                 {
-                    strWhere = @"
+                    strSql = @"
 SELECT	A.c_Code
         ,A.c_CodeUF
 		,A.d_Date
@@ -205,8 +205,8 @@ AND CASE WHEN ISNULL(A.c_CodeUF,'') = '' THEN '未生成'
         ELSE '已生成' END  IN ({4})
 ORDER BY A.d_Date DESC,B.c_GoodsName
 ";
-                    strWhere = string.Format(
-                        strWhere
+                    strSql = string.Format(
+                        strSql
                         , ctDate.m_dtBegin.ToString("yyyy-MM-dd")
                         , ctDate.m_dtEnd.ToString("yyyy-MM-dd")
                         , this.txtCreateMan.CtValue.ToString().Trim().Replace("'", "''")
@@ -216,7 +216,7 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
                 else
                     return;
 
-                DataSource = CommonAll.DataDB.BizCommon.SQLSearch(strWhere).Tables[0];
+                DataSource = CommonAll.DataDB.BizCommon.SQLSearch(strSql).Tables[0];
 
                 this.grdList.DataSource = DataSource.DefaultView;
 

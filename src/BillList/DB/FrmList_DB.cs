@@ -31,10 +31,9 @@ namespace Model.BillList.DB
             // Both date ends default to today, so the first load shows only today's bills.
             ctDate.m_dtBegin = DateTime.Now;
             ctDate.m_dtEnd = DateTime.Now;
-            // The ~ appears to mark the preselected status, so new bills and those with no
-            // accounting document are shown by default; this depends on how CtData_Status reads
-            // the list. The accounting-document filter compares against the same two words that
-            // the CASE in the query returns.
+            // The ~ marks the statuses ticked at first, so new bills and those with no accounting
+            // document are shown by default. The accounting-document filter compares against the
+            // same two words that the CASE in the query returns.
             ctStatus.UStatusList = "新建~,作废";
             ctStatus_UF.UStatusList = "未生成~,已生成";
             txtCreateMan.u_InputFinsh += txtCreateMan_u_InputFinsh;
@@ -261,9 +260,9 @@ ORDER BY A.d_Date DESC,B.c_GoodsName
                     allCancelIdList.Add(row["c_Code"].ToString());
                 }
             }
-            foreach (string cockID in allCancelIdList)
+            foreach (string code in allCancelIdList)
             {
-                Model.BillList.DB.BizCommon.Cancel(cockID);
+                Model.BillList.DB.BizCommon.Cancel(code);
             }
             // Reload so that voided bills show their new status or drop out of the status filter.
             this.DataLoad();

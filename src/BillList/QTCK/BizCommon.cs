@@ -16,7 +16,7 @@ namespace Model.BillList.QTCK
             try
             {
                 string Sql = @"EXEC P_QTCK_Cancel '{0}','{1}'";
-                Sql = BizString.SQLFormat(Sql, new object[] {code,UserInfo.UserCode });
+                Sql = BizString.SQLFormat(Sql, code, UserInfo.UserCode);
                 DataSet ds = CommonAll.DataDB.BizCommon.SQLSearch(Sql);
                 string Msg = string.Empty;
                 // A failed result shows the message returned by the procedure.

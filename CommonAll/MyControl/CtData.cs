@@ -110,7 +110,7 @@ namespace CommonAll.MyControl
         /// </summary>
         public virtual object CtValue
         {
-            get { return CtValueType == DataValueType._数据类型_数字 ? (object)NumberText(txtInput.Text) : txtInput.Text; }
+            get { return CtValueType == DataValueType._数据类型_数字 ? NumberText(txtInput.Text) : txtInput.Text; }
             set { txtInput.Text = BizDataConvert.ToString(value); }
         }
 

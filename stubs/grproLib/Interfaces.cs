@@ -65,6 +65,5 @@ namespace grproLib
 
         /// <summary>Keeps the current record.</summary>
         void Post();
-
     }
 }
